@@ -1,6 +1,5 @@
 using FarseerPhysics;
 using FarseerPhysics.Dynamics;
-using FarseerPhysics.Factories;
 using Kraken.Core.Assets;
 using Kraken.Core.Audio;
 using Kraken.Core.Events;
@@ -9,7 +8,6 @@ using Kraken.Core.Input;
 using Kraken.Core.Interfaces;
 using Kraken.Core.GameLogic;
 using Kraken.Core.Graphics.Sprites.Effects;
-using Kraken.Core.Mathematics;
 using Kraken.Core.Platform;
 using Kraken.Core.Layout;
 using Kraken.Core.Platform.Analytics;

@@ -238,8 +238,8 @@ namespace Game.Core.GameClasses.Objects
 		{
 			_Teasing = false;
 			_Landed = false;
-			var startPosition = OptionsScene.FreeCreditButton.Offset - new Vector2(0, 1000);
-			var endPosition = OptionsScene.FreeCreditButton.Offset;
+			var startPosition = Game.OptionsScene.FreeCreditButton.Offset - new Vector2(0, 1000);
+			var endPosition = Game.OptionsScene.FreeCreditButton.Offset;
 
 			var time = DateTime.Now - _TimeOfPress;
 			var timeTilWait = WaitDuration - time;
@@ -253,7 +253,7 @@ namespace Game.Core.GameClasses.Objects
 			}
 
 			AnimationController.AddBouncingOffsetAction(
-				   OptionsScene.FreeCreditButton,
+				   Game.OptionsScene.FreeCreditButton,
 				   8,
 				   0.5f,
 				   startPosition,

@@ -2,19 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Game.Core.GameClasses.States.Maingame.Logic;
-using Game.Core.GameClasses.States.Maingame.Ready;
 
 using Kraken.Core.Assets;
 using Kraken.Core.Audio;
 using Kraken.Core.Events;
 using Kraken.Core.GameLogic;
-using Kraken.Core.GameLogic.Player;
 using Kraken.Core.Graphics.Sprites;
 using Kraken.Core.Layout;
 using Kraken.Core.Platform;
 using Kraken.Core.Social;
-using Kraken.Core.STC;
 using Kraken.GameModel.Wins;
 
 namespace Game.Core.GameClasses.Objects
@@ -276,7 +272,7 @@ namespace Game.Core.GameClasses.Objects
 			for (int i = 0; i < win.SymbolCount; ++i)
 			{
 				_WinBoxes[i].Colour = Game.MainScene.Reelset.GetWinLineContainer().GetWinlineColour(lineWin.WinLine);
-				_WinBoxes[i].Position = Game.MainScene.Reelset.GetSymbolScreenPos(i, winlinePositions[i]);
+				_WinBoxes[i].Position = Game.MainScene.Reelset.GetSymbolScreenPos(i, winlinePositions[i], true);
 				_WinBoxes[i].Visible = true;
 			}
 		}

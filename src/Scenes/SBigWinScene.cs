@@ -9,7 +9,6 @@ using Kraken.Core.Graphics;
 using Kraken.Core.Graphics.Animation;
 using Kraken.Core.Graphics.Animation.Actions;
 using Kraken.Core.Graphics.Sprites;
-using Kraken.Core.Graphics.Sprites.Fonts;
 using Kraken.Core.Graphics.Sprites.Effects;
 using Kraken.Core.Interfaces;
 using Kraken.Core.Layout;
@@ -108,7 +107,7 @@ namespace Game.Core.GameClasses.Scenes
 			_AnimationActions.Add (AnimationController.AddScalingAction (_BigWinningsBank, Vector2.Zero, Vector2.One, 0.3f, TAction.AnimType.Linear, TAction.AnimType.Linear, () => {
 				// The count-up starts only once the winnings box has finished scaling in, and
 				// ShowFinalValue runs when it ends.
-				_BigWinCurrencyField.ChangeValueBy ((long)GameController.CurrentRoundModel.CurrentSpin.LineWinTotal, false, ShowFinalValue);
+				_BigWinCurrencyField.ChangeValueBy ((long)Game.GameController.CurrentRoundModel.CurrentSpin.LineWinTotal, false, ShowFinalValue);
 				//Start a timer to hide the coins
 				_StopCoinsEmittingCallback = new TimedCallback (_BigWinCurrencyField.AnimationTime - TimeSpan.FromSeconds (0.7), () => {
 					_CoinParticles.Emitting = false;
@@ -177,8 +176,8 @@ namespace Game.Core.GameClasses.Scenes
 		{
 			// Coins fly to the cash box only outside gamble and free spins; in those rounds the
 			// win still counts up and the scene still slides away, but no coins are created.
-			if (!GameController.GambleActive && !GameController.CurrentRoundModel.InFreeSpins ()) {
-				Cashbox.CreateCoins ((long)GameController.CurrentRoundModel.PreGambleWin,_BigWinBag.Position,Vector2.Zero,new Vector4 (-80, -250, 80, -90),true);
+			if (!Game.GameController.GambleActive && !Game.GameController.CurrentRoundModel.InFreeSpins ()) {
+				Cashbox.CreateCoins ((long)Game.GameController.CurrentRoundModel.PreGambleWin,_BigWinBag.Position,Vector2.Zero,new Vector4 (-80, -250, 80, -90),true);
 			}
 
 			_AnimationActions.Add(AnimationController.AddScalingAction(_BigWinText,new Vector2(_BigWinText.ScaleX, _BigWinText.ScaleY),Vector2.Zero,.2f, TAction.AnimType.Linear, TAction.AnimType.Linear, () => {

@@ -72,14 +72,14 @@ namespace Game.Core.GameClasses.Scenes
             : base("BoardScene")
         {
             var containingContainer = Container.GetContainerByName("EntireBoardContainer");
-            var boardRewards = GameController.CurrentRoundModel.GetBoardRewards();
+            var boardRewards = Game.GameController.CurrentRoundModel.GetBoardRewards();
             // The board is built at the position of the "EntireBoardContainer" container with the
             // arguments 7 and 4 and this round's rewards, so the container must exist in the scene
             // layout.
             Board = new Board(new Vector2(containingContainer.X, containingContainer.Y), 7, 4, boardRewards);
             AddObjectToScene(Board);
             Robber = new BoardRobber((MultiAnimSprite) GetObjectFromScene("BoardRobber"), Board, 0);
-            Copper = new BoardCopper((MultiAnimSprite) GetObjectFromScene("BoardCopper"), Board);
+            Copper = new BoardCopper((MultiAnimSprite) GetObjectFromScene("BoardCopper"), Board, 0);
 
             RobDiceRoll = (AnimSprite) GetObjectFromScene("RobDiceRoll");
             CopDiceRoll = (AnimSprite) GetObjectFromScene("CopDiceRoll");

@@ -6,12 +6,10 @@ namespace Game.Core.GameClasses.Scenes
     using Kraken.Core.Assets;
     using Kraken.Core.GameLogic;
     using Kraken.Core.GameLogic.Gambles;
-    using Kraken.Core.Graphics.Fonts;
     using Kraken.Core.Graphics.Sprites;
     using Kraken.Core.Input;
     using Kraken.Core.Layout;
     using Kraken.Core.Platform;
-    using Kraken.Core.Platform.Audio;
     using GameClasses.Objects;
 
     using OpenTK;

@@ -12,9 +12,7 @@ namespace Game.Core.GameClasses.Scenes
     using Kraken.Core.Graphics.Animation.Actions;
     using Kraken.Core.Graphics.Sprites;
     using Kraken.Core.Input;
-    using Kraken.Core.Languages;
     using Kraken.Core.Layout;
-    using Kraken.Core.Maths;
     using global::Game.Core.GameClasses.Objects.HelpPages;
     using Kraken.GameModel;
     using Kraken.GameModel.WinHandler;
@@ -149,8 +147,8 @@ namespace Game.Core.GameClasses.Scenes
                             this.PaytableOpen = true;
                             this._NextButton.OnRelease += NextPage;
                             this._PreviousButton.OnRelease += PreviousPage;
-                            EventsService.HookEvent(Defined.Input.MousePressed, MousePressed);
-                            EventsService.HookEvent(Defined.Input.MouseReleased, MouseReleased);
+                            EventsService.HookEvent(Kraken.Core.Events.Defined.Input.MousePressed, MousePressed);
+                            EventsService.HookEvent(Kraken.Core.Events.Defined.Input.MouseReleased, MouseReleased);
                         });
             
         }
@@ -180,8 +178,8 @@ namespace Game.Core.GameClasses.Scenes
                 this._Pages = null;
             }
 
-            EventsService.UnHookEvent(Defined.Input.MousePressed, MousePressed);
-            EventsService.UnHookEvent(Defined.Input.MouseReleased, MouseReleased);
+            EventsService.UnHookEvent(Kraken.Core.Events.Defined.Input.MousePressed, MousePressed);
+            EventsService.UnHookEvent(Kraken.Core.Events.Defined.Input.MouseReleased, MouseReleased);
 
             base.Dispose();
         }

@@ -86,7 +86,7 @@ namespace Game.Core.GameClasses.Scenes
                 // A null array is treated as zero entries, so the list is still created, but with
                 // no rows.
                 int entryCount = entries?.Length ?? 0;
-                const float heightPadding = 110;
+                const int heightPadding = 110;
 
                 CreateContainerList("LeaderboardList-", 2, entryCount, 1837, 785, heightPadding);
 

@@ -310,7 +310,7 @@ namespace Game.Core.GameClasses.Scenes
         /// </summary>
         public bool CheckTwitterButtonFreeCredit()
         {
-            Object gameValue = DataManager.GetGameValue("TwitterTicks");
+            object gameValue = DataManager.GetGameValue("TwitterTicks");
             DateTime lastTweet = new DateTime((long?)gameValue ?? 0);
             TimeSpan timeSinceLastTweet = DateTime.Now - lastTweet;
             TimeSpan fourHours = TimeSpan.FromHours(4) - timeSinceLastTweet;
@@ -319,7 +319,7 @@ namespace Game.Core.GameClasses.Scenes
 
         public bool CheckFacebookButtonFreeCredit()
         {
-            Object gameValue = DataManager.GetGameValue("FacebookTicks");
+            object gameValue = DataManager.GetGameValue("FacebookTicks");
             DateTime lastTweet = new DateTime(0);
             if (gameValue != null)
             {

@@ -214,6 +214,7 @@ namespace Game.Core.GameClasses.Scenes
         {
             // Saves the volume level before the coins and base scene are disposed.
             DataManager.SetGameValue("SoundState", (int)((VolumeControl)SoundButton).CurrentLevel);
+            FreeCreditButton?.Dispose();
 
             foreach (var coin in FacebookFreeCreditCoins)
             {

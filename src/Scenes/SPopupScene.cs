@@ -7,7 +7,6 @@ using OpenTK;
 using Kraken.Core.Graphics.Animation;
 using Kraken.Core.Graphics.Animation.Actions;
 using Kraken.Core.GameLogic;
-using Kraken.Core.Graphics.Text;
 using Kraken.Core.Interfaces;
 using Kraken.Core.Input;
 

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using Game.Core.GameClasses.Objects;
 using Game.Core.GameClasses.Objects.Store;
+using Game.Core.Classes.Store;
 using Kraken.Core.GameLogic;
 using System.Linq;
-using Kraken.Core.Graphics.Text;
 using Kraken.Core.Platform.IAP;
 using Kraken.Core.Graphics.Sprites;
 using OpenTK;
@@ -13,7 +13,6 @@ using Kraken.Core.Events;
 using Kraken.Core.Platform;
 using Kraken.Core.Platform.Analytics;
 using Kraken.Core.Social;
-using Game.Core.GameClasses.Particles;
 
 namespace Game.Core.GameClasses.Scenes
 {
@@ -31,15 +30,15 @@ namespace Game.Core.GameClasses.Scenes
         /// </summary>
         private readonly List<StoreOption> _StoreOptions = new List<StoreOption>
             {
-                new StoreOption(GameController.PurchaseIds[0], 5000, 5000,       0),
-                new StoreOption(GameController.PurchaseIds[1], 11000, 11550,     5),
-                new StoreOption(GameController.PurchaseIds[2], 20000, 22000,     10),
-                new StoreOption(GameController.PurchaseIds[3], 40000, 46000,     15),
-                new StoreOption(GameController.PurchaseIds[4], 80000, 96000,     20),
-                new StoreOption(GameController.PurchaseIds[5], 160000, 208000,   30),
-                new StoreOption(GameController.PurchaseIds[6], 280000, 392000,   40),
-                new StoreOption(GameController.PurchaseIds[7], 400000, 600000,   50),
-                new StoreOption(GameController.PurchaseIds[8], 600000, 1050000,  75),
+                new StoreOption(Game.GameController.PurchaseIds[0], 5000, 5000,       0),
+                new StoreOption(Game.GameController.PurchaseIds[1], 11000, 11550,     5),
+                new StoreOption(Game.GameController.PurchaseIds[2], 20000, 22000,     10),
+                new StoreOption(Game.GameController.PurchaseIds[3], 40000, 46000,     15),
+                new StoreOption(Game.GameController.PurchaseIds[4], 80000, 96000,     20),
+                new StoreOption(Game.GameController.PurchaseIds[5], 160000, 208000,   30),
+                new StoreOption(Game.GameController.PurchaseIds[6], 280000, 392000,   40),
+                new StoreOption(Game.GameController.PurchaseIds[7], 400000, 600000,   50),
+                new StoreOption(Game.GameController.PurchaseIds[8], 600000, 1050000,  75),
             };
         private readonly List<StoreElement> _StoreElements = new List<StoreElement>();
 

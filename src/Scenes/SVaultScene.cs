@@ -1,13 +1,12 @@
 using Game.Core.GameClasses.Objects.CurrencyField;
 using Game.Core.GameClasses.Objects.VaultFeature;
-using Game.Core.GameClasses.Stats.Data.ProgressiveData;
+using static Game.Core.GameClasses.Stats.Data.ProgressiveData;
 using Kraken.Core;
 using Kraken.Core.Assets;
 using Kraken.Core.Graphics;
 using Kraken.Core.Graphics.Animation;
 using Kraken.Core.Graphics.Animation.Actions;
 using Kraken.Core.Graphics.Sprites;
-using Kraken.Core.Graphics.Text;
 using Kraken.Core.Graphics.Sprites.Effects;
 using Kraken.Core.Input;
 using Kraken.Core.Interfaces;
@@ -15,7 +14,6 @@ using Kraken.Core.Layout;
 using OpenTK;
 using System;
 using Kraken.Core.Events;
-using Kraken.Core.Graphics.Shader;
 
 namespace Game.Core.GameClasses.Scenes
 {

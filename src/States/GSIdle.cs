@@ -11,7 +11,6 @@ using Kraken.Core.Events;
 using Kraken.Core.Events.Defined;
 using Kraken.Core.GameLogic;
 using Kraken.Core.GameLogic.States;
-using Kraken.Core.Graphics.Text;
 using Kraken.Core.Input;
 using Kraken.Core.Platform;
 using Kraken.Core.Platform.Analytics;

@@ -5,7 +5,6 @@ using Game.Core.GameClasses.Objects.Achievements;
 using Game.Core.GameClasses.Scenes;
 using Kraken.Core;
 using Kraken.Core.Assets;
-using Kraken.Core.Graphics.Text;
 using Kraken.Core.Input;
 using Kraken.Core.Layout;
 using Kraken.Core.Platform;
@@ -90,6 +89,7 @@ namespace Game.Core.GameClasses.States
 
 		protected override void OnExit()
 		{
+			Game.MainScene.EnableButtons(true);
 			Game.MainScene.OptionsButton.State = ButtonState.IdleNormal;
 			Game.MainScene.OptionsButton.InputEnabled = true;
 

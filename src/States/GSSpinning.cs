@@ -4,27 +4,20 @@ using Game.Core.GameClasses.Objects.Achievements;
 using Game.Core.GameClasses.Objects.Reels;
 using Game.Core.GameClasses.Objects.Reels.Symbols;
 
-using Kraken.Core.Analytics;
 using Kraken.Core.Audio;
-using Kraken.Core.Debugging;
 using Kraken.Core.Events;
 using Kraken.Core.Events.Defined;
 using Kraken.Core.Graphics;
-using Kraken.Core.Graphics.Particles;
 using Kraken.Core.GameLogic;
 using Kraken.Core.GameLogic.Reels;
 using Kraken.Core.Input;
-using Kraken.Core.Persistence;
-using Kraken.Core.Localization;
 using Kraken.Core.Platform;
-using Kraken.Core.GameLogic.Reels.Timers;
 using Kraken.Core.Platform.Analytics;
 using Kraken.Core.Social;
 
 using OpenTK;
 
 using Stopwatch = System.Diagnostics.Stopwatch;
-using Timer = Kraken.Core.GameLogic.Timer;
 using ButtonState = Kraken.Core.Input.Button.ButtonState;
 
 using Console = System.Console;

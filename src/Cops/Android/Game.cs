@@ -2,9 +2,7 @@ using Android.App;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
-using Android.Widget;
 using Android.Content;
-using Android.Content.Res;
 using Android.Util;
 using OpenTK;
 using Game.Core;
@@ -12,8 +10,6 @@ using Kraken.Android;
 using Kraken.Core.Platform;
 using Kraken.Core.Assets;
 using Kraken.Core.Graphics;
-using Kraken.Core.Social.Client;
-using Kraken.Core.Sound;
 
 namespace Cops.Android
 {

@@ -28,7 +28,7 @@ namespace Cops.Android
 
         public override int GetMainContentViewId()
         {
-            return Resource.Id.MainContentView;
+            return Resource.Id.MainLayout;
         }
 
         public override int GetGameContentView()
@@ -39,7 +39,7 @@ namespace Cops.Android
 
         public override int GetGameSplash()
         {
-            return Resource.Id.LoadingSplash;
+            return Resource.Id.Splash;
         }
 
         public override int GetGameIcon()
@@ -49,7 +49,7 @@ namespace Cops.Android
 
         public override int GetNotificationIcon()
         {
-            return Resource.Drawable.Notification;
+            return Resource.Drawable.Android_Notifications;
         }
 
         /// <summary>

@@ -15,7 +15,6 @@ using Kraken.Core.Assets;
 using Kraken.Core.Audio;
 using Kraken.Core.Events;
 using Kraken.Core.Events.Defined;
-using Kraken.Core.Events.Defined.Input;
 using Kraken.Core.GameLogic;
 using Kraken.Core.GameLogic.Physics;
 using Kraken.Core.GameLogic.States;
@@ -24,7 +23,6 @@ using Kraken.Core.Graphics.Sprites;
 using Kraken.Core.Layout;
 using Kraken.Core.Platform;
 using Kraken.Core.Platform.Analytics;
-using Kraken.Core.Settings.GameLogic;
 using Kraken.GameModel;
 using OpenTK;
 
@@ -346,6 +344,11 @@ namespace Game.Core
 
             GameController = new GameController();
             AchievementPopupController = new AchievementPopupController();
+            // The test overlay for forcing rounds exists only in debug builds.
+            if (Constants.DEBUG)
+            {
+                ForcerController = new ForcerController();
+            }
             Achievements.DefineAchievements();
 
             GameStates.DebugLogVerbose = true;

@@ -172,7 +172,7 @@ namespace Game.Core.GameClasses.Objects.Achievements.RainbowReels.Core.GameClass
 
             // The hook is removed in Dispose. Without that, input would keep calling into a
             // disposed popup.
-            EventsService.HookEvent(Defined.Input.MousePressed, OnTouch);
+            EventsService.HookEvent(Kraken.Core.Events.Defined.Input.MousePressed, OnTouch);
         }
 
         public void DismissPopup()
@@ -240,7 +240,7 @@ namespace Game.Core.GameClasses.Objects.Achievements.RainbowReels.Core.GameClass
         public override void Dispose()
         {
             base.Dispose();
-            EventsService.UnHookEvent(Defined.Input.MousePressed, OnTouch);
+            EventsService.UnHookEvent(Kraken.Core.Events.Defined.Input.MousePressed, OnTouch);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Game.Core.Communication.Messages.Incoming.Common;
 using Game.Core.GameClasses.Objects.BackgroundController;
 using Kraken.Core.Assets;
 using Kraken.Core.Events;
@@ -98,6 +97,20 @@ namespace Game.Core.GameClasses.Objects.BackgroundController
             // A depth is drawn at random from the four shared vehicle layers.
             Z = LayoutOrders.GetZValue(Game.Random.GetFromCollection(_VehicleZOrders));
             Visible = true;
+        }
+
+        /// <summary>
+        /// Drives across the background: from the right edge to the left when left is true, otherwise
+        /// from the left edge to the right, taking time seconds, then removes itself.
+        /// </summary>
+        public void Move(bool left, float time)
+        {
+            _Left = left;
+            Vector2 offLeft = new Vector2(-Width, Offset.Y);
+            Vector2 offRight = new Vector2(GraphicsManager.GetWindow(0).GetWidth(), Offset.Y);
+            Offset = left ? offRight : offLeft;
+            Visible = true;
+            AnimationController.AddTranslatableOffsetAction(this, Offset, left ? offLeft : offRight, time, TAction.AnimType.LINEAR, TAction.AnimType.LINEAR, Dispose);
         }
 
         protected override void UpdateTextures(bool freespins)

@@ -1,6 +1,5 @@
 using System;
 using Kraken.Core;
-using Kraken.Core.Colours;
 using Kraken.Core.Graphics.Sprites;
 using OpenTK;
 using Kraken.Core.GameLogic;

@@ -1,7 +1,6 @@
 using System;
 using Game.Core.GameClasses.Stats.Data;
 using Kraken.Core.Graphics.Sprites;
-using Kraken.Core.Graphics.Sprites.Text;
 using Kraken.Core.Interfaces;
 using Kraken.Core.Layout;
 using Kraken.Core.Platform;
@@ -73,7 +72,7 @@ namespace Game.Core.GameClasses.Objects.CurrencyField
 
         /// <param name="changeValueBy">How much currency we want to go up/down by.</param>
         /// <param name="finishAction">Action to be completed once finished </param>
-        public void ChangeValueBy(long changeValueBy, bool skipAnimation = true, Action finishAction = null)
+        public void ChangeValueBy(long changeValueBy, bool skipAnimation = false, Action finishAction = null)
         {
 
             Animating = true;

@@ -1,7 +1,6 @@
 using System;
 using Game.Core.GameClasses.Stats.Data;
 using Kraken.Core.Graphics.Sprites;
-using Kraken.Core.Graphics.Sprites.Text;
 using Kraken.Core.Layout;
 using Kraken.Core.Platform;
 

@@ -62,7 +62,7 @@ namespace Game.Core.GameClasses.Objects.Reels
 				// "Reelset1"; that set needs at least five bands.
 				reels[i] = new CopsReel(i);
 				reels[i].DefineSymbols(_SymbolDefinitions);
-        reels[i].SetReelBand(GameController.GameFactory.GetReelBandSet("Reelset1").GetBands()[i]);
+        reels[i].SetReelBand(Game.GameController.GameFactory.GetReelBandSet("Reelset1").GetBands()[i]);
 			}
 
 			SetReels(reels);
@@ -123,7 +123,7 @@ namespace Game.Core.GameClasses.Objects.Reels
 				LayoutOrders.GetZValue("Winline"),
 				this,
 				paylines,
-				GameController.GameFactory.GetWinlineSet("Main"),
+				Game.GameController.GameFactory.GetWinlineSet("Main"),
         new List<PipBar>() { GetLeftPipBar() },
         new List<PipBar>() { GetRightPipBar() });
 

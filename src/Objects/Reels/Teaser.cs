@@ -157,9 +157,9 @@ namespace Game.Core.GameClasses.Objects.Reels
       }
 
       // The reel highlight moves along one reel width of 293 per stopped reel, onto the next reel.
-      MainScene.ReelHighlight.Position = MainScene.ReelHighlightStartPos + new OpenTK.Vector2(293, 0) * (reelIndex + 1);
-      MainScene.ReelHighlight.Visible = teasingStopped;
-      MainScene.ReelHighlight.Playing = teasingStopped;
+      Game.MainScene.ReelHighlight.Position = Game.MainScene.ReelHighlightStartPos + new OpenTK.Vector2(293, 0) * (reelIndex + 1);
+      Game.MainScene.ReelHighlight.Visible = teasingStopped;
+      Game.MainScene.ReelHighlight.Playing = teasingStopped;
 
       if (teasingStopped && !AudioManager.IsAudioPlaying("Tease"))
       {
@@ -229,10 +229,10 @@ namespace Game.Core.GameClasses.Objects.Reels
         AudioManager.SetSoundVolume("FreespinsMusic", 1.0f);
       }
 
-      if (MainScene.ReelHighlight != null && !MainScene.ReelHighlight.IsDisposed())
+      if (Game.MainScene.ReelHighlight != null && !Game.MainScene.ReelHighlight.IsDisposed())
       {
-        MainScene.ReelHighlight.Visible = false;
-        MainScene.ReelHighlight.Playing = false;
+        Game.MainScene.ReelHighlight.Visible = false;
+        Game.MainScene.ReelHighlight.Playing = false;
       }
 
       foreach (var teaseSymbol in _TeaseSymbols)

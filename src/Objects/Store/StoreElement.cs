@@ -10,6 +10,7 @@ using Kraken.Core.Layout;
 using Kraken.Core.Platform;
 using Game.Core.GameClasses.States;
 using Game.Core.GameClasses.States.Options.Store;
+using Game.Core.Classes.Store;
 using PurchaseManager = Kraken.Core.Platform.IAP.PurchaseManager;
 
 using OpenTK;
@@ -176,7 +177,7 @@ namespace Game.Core.GameClasses.Objects.Store
 
 			// Also ignored when the element is scrolled mostly outside the list's visible area (10
 			// units of slack at the bottom).
-			if (Position.Y + _Background.HitBoxHeight < _ContainerList.Y || Position.Y + 10 > _ContainerList.Height)
+			if (Position.Y + _Background.HitBoxHeight < _ContainerList.Y || Position.Y + 10 > _ContainerList.Y + _ContainerList.Height)
 				return;
 			TemplateState<GSStoreWaitInput>.Instance.StartPurchase(_Product);
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Game.Core.GameClasses.Objects.CurrencyField;
-using Game.Core.GameClasses.States.StartEnd;
 using Kraken.Core.Assets;
 using Kraken.Core.Audio;
 using Kraken.Core.Graphics.Animation;

@@ -2,7 +2,6 @@ using Kraken.Core.Audio;
 using Kraken.Core.Events;
 using Kraken.Core.GameLogic.States;
 using Kraken.Core.Graphics.Sprites;
-using Kraken.Core.Maths;
 using System;
 
 namespace Game.Core.GameClasses.States.Board

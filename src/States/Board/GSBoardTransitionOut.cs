@@ -5,13 +5,8 @@ using Kraken.Core.Assets;
 using Kraken.Core.GameLogic;
 using Kraken.Core.GameLogic.States;
 using Kraken.Core.GameLogic.States.BuiltIn;
-using Kraken.Core.GameLogic.States.Effects;
-using Kraken.Core.GameLogic.States.Transition;
-using Kraken.Core.Logic.TransitionHandler;
 using OpenTK;
-using Kraken.Core.Graphics.StageElements;
 using Kraken.Core.Social;
-using Kraken.Core.Maths;
 using Kraken.Core.Audio;
 using Game.Core.GameClasses.Objects.Achievements;
 

@@ -71,7 +71,7 @@ namespace Game.Core.GameClasses.States.Freespins
 				bank.Position = StartingPositions[0];
 				bankField.Visible = false;
 				bankField.Position = StartingPositions[1];
-				Game.GameController.CurrentRoundModel.MoveToFreeSpins();
+				Game.GameController.CurrentRoundModel.MoveToFreeSpins(false);
 			}, TAction.EndBehaviour.Reset);
 
 

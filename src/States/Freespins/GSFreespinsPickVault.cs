@@ -20,7 +20,6 @@ using Kraken.Core.Graphics;
 using Kraken.Core.Input;
 using Kraken.Core.Interfaces;
 using Kraken.Core.Layout;
-using Kraken.Core.Platform.GooglePlay;
 using Kraken.Core.Social;
 using Kraken.GameModel;
 using OpenTK;

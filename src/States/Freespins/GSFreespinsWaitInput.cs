@@ -2,7 +2,6 @@ using System;
 using Kraken.Core.Audio;
 using Kraken.Core.GameLogic.States;
 using Kraken.Core.Input;
-using Kraken.Core.Platform.GooglePlay;
 using Kraken.Core.Platform.Analytics;
 
 namespace Game.Core.GameClasses.States.Freespins
@@ -43,7 +42,6 @@ namespace Game.Core.GameClasses.States.Freespins
             // Autoplay spins at most once per entry; _EndState stops repeats on later updates.
             if (!Game.GameController.AutoplayActive || _EndState) return;
 
-            Game.MainScene.Reelset.Spin(Game.GameController.CurrentRoundModel.GetTargetWindow());
             Game.MainScene.FreespinsCurrencyField.ChangeValueBy(-1, true);
 
             _EndState = true;
@@ -54,7 +52,6 @@ namespace Game.Core.GameClasses.States.Freespins
             // Ignores presses that arrive while another state is active.
             if(!GameStateService.IsGameStateActive(this))
                 return;
-            Game.MainScene.Reelset.Spin(Game.GameController.CurrentRoundModel.GetTargetWindow());
             Game.MainScene.FreespinsCurrencyField.ChangeValueBy(-1, true);
 
             _EndState = true;

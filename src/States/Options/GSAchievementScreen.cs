@@ -15,16 +15,16 @@ namespace Game.Core.GameClasses.States.Options
 
 		protected override void OnEnter()
 		{
-			StatePrinter.Text = StateName;
+			Game.StatePrinter.Text = StateName;
 			AnalyticsManager.SetGameState("Achievements");
 			_Scene = new SAchievementScene();
 
-			MainScene.OptionsBackButton.State = Button.ButtonState.STANDARD;
-			MainScene.OptionsBackButton.InputEnabled = true;
-			MainScene.OptionsBackButton.OnRelease += ExitAchievements;
+			Game.MainScene.OptionsBackButton.State = Button.ButtonState.STANDARD;
+			Game.MainScene.OptionsBackButton.InputEnabled = true;
+			Game.MainScene.OptionsBackButton.OnRelease += ExitAchievements;
 
-			MainScene.StartButton.State = Button.ButtonState.DISABLED;
-			MainScene.StartButton.InputEnabled = false;
+			Game.MainScene.StartButton.State = Button.ButtonState.DISABLED;
+			Game.MainScene.StartButton.InputEnabled = false;
 
 		}
 
@@ -47,9 +47,9 @@ namespace Game.Core.GameClasses.States.Options
 		{
 			// Removes the back button handler, which GSInputOptionsMenu adds again with its own
 			// handler when it is entered.
-			MainScene.OptionsBackButton.State = Button.ButtonState.DISABLED;
-			MainScene.OptionsBackButton.InputEnabled = false;
-			MainScene.OptionsBackButton.OnRelease -= ExitAchievements;
+			Game.MainScene.OptionsBackButton.State = Button.ButtonState.DISABLED;
+			Game.MainScene.OptionsBackButton.InputEnabled = false;
+			Game.MainScene.OptionsBackButton.OnRelease -= ExitAchievements;
 
 			base.OnExit();
 		}

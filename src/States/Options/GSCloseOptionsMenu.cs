@@ -5,10 +5,8 @@ using Kraken.Core.Audio;
 using Kraken.Core.Graphics;
 using Kraken.Core.Graphics.Animation;
 using Kraken.Core.Graphics.Animation.Actions;
-using Kraken.Core.Graphics.Sprites.Particles;
 using Kraken.Core.GameLogic;
 using Kraken.Core.GameLogic.States;
-using Game.Core.GameClasses.States.MainGame;
 using Kraken.Core.Graphics.Sprites;
 using Kraken.Core.Layout;
 using Kraken.Core.Input;
@@ -24,7 +22,7 @@ namespace Game.Core.GameClasses.States.Options
 	{
 		protected override void OnEnter()
 		{
-			StatePrinter.Text = StateName;
+			Game.StatePrinter.Text = StateName;
 			Game.OptionsScene.Advert?.Dispose();
 			MultiAnimSprite optionsRobber = Game.OptionsScene.OptionsRobber;
 			AnimationController.AddBouncingOffsetAction(optionsRobber, 50, 0.3f,

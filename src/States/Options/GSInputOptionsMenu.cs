@@ -32,8 +32,8 @@ namespace Game.Core.GameClasses.States.Options
 
 		protected override void OnEnter()
 		{
-			StatePrinter.Text = StateName;
-			MainScene mainScene = Game.MainScene;
+			Game.StatePrinter.Text = StateName;
+			SMainScene mainScene = Game.MainScene;
 			mainScene.StakeUpButton.OnRelease += Game.MainScene.OnStakeUp;
 			mainScene.StakeDownButton.OnRelease += Game.MainScene.OnStakeDown;
 			mainScene.CheckStakeBounds();
@@ -230,7 +230,7 @@ namespace Game.Core.GameClasses.States.Options
 			optionsScene.FacebookButton.OnRelease -= OpenFacebook;
 			optionsScene.LeaderboardButton.OnRelease -= OpenLeaderboards;
 
-			MainScene mainScene = Game.MainScene;
+			SMainScene mainScene = Game.MainScene;
 			mainScene.StakeUpButton.OnRelease -= Game.MainScene.OnStakeUp;
 			mainScene.StakeDownButton.OnRelease -= Game.MainScene.OnStakeDown;
 

@@ -15,14 +15,14 @@ namespace Game.Core.GameClasses.States.Options
 
 		protected override void OnEnter()
 		{
-			StatePrinter.Text = StateName;
+			Game.StatePrinter.Text = StateName;
 			AnalyticsManager.SetGameState("Leaderboards");
 			_Scene = new SLeaderboardScene();
-			MainScene.OptionsBackButton.OnRelease += ExitLeaderBoard;
-			MainScene.OptionsBackButton.InputEnabled = true;
-			MainScene.OptionsBackButton.State = Button.ButtonState.STANDARD;
-			MainScene.StartButton.State = Button.ButtonState.DISABLED;
-			MainScene.StartButton.InputEnabled = false;
+			Game.MainScene.OptionsBackButton.OnRelease += ExitLeaderBoard;
+			Game.MainScene.OptionsBackButton.InputEnabled = true;
+			Game.MainScene.OptionsBackButton.State = Button.ButtonState.STANDARD;
+			Game.MainScene.StartButton.State = Button.ButtonState.DISABLED;
+			Game.MainScene.StartButton.InputEnabled = false;
 
 		}
 
@@ -48,7 +48,7 @@ namespace Game.Core.GameClasses.States.Options
 		{
 			// Only the handler is removed here; GSInputOptionsMenu sets the back button's state
 			// again when it is entered.
-			MainScene.OptionsBackButton.OnRelease -= ExitLeaderBoard;
+			Game.MainScene.OptionsBackButton.OnRelease -= ExitLeaderBoard;
 			base.OnExit();
 		}
 	}

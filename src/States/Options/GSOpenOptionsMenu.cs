@@ -7,6 +7,7 @@ using Kraken.Core.Graphics.Sprites;
 using Kraken.Core.Input;
 using Kraken.Core.Interfaces;
 using Kraken.Core.Layout;
+using Kraken.Core.GameLogic;
 using OpenTK;
 using System;
 
@@ -113,7 +114,7 @@ namespace Game.Core.GameClasses.States.Options
             foreach (GameObject go in Game.MainScene.MoveLeftSprites)
                 AnimationController.AddTranslatableOffsetAction(go, go.Offset, go.Offset + new Vector2(Game.MainScene.OptionsOffScreenMoveMod.Y, Game.MainScene.OptionsOffScreenMoveMod.X), Game.MainScene.OptionsOffScreenTime);
 
-            new BackgroundController.Helicopter().Move(40);
+            new Objects.BackgroundController.Helicopter().Move(40);
 
             Game.OptionsScene.Advert?.Show();
         }
@@ -142,7 +143,7 @@ namespace Game.Core.GameClasses.States.Options
                 // bag is a fresh local each pass, so every closure throws its own button.
                 new TimedCallback(TimeSpan.FromSeconds(timeToWait), () => ThrowBag(bag, forwards));
             }
-            AnimationController.AddTranslatableAction(character, moveFrom, moveTo, totalTime, onActionComplete: () => finishAction?.Invoke());
+            AnimationController.AddTranslatableAction(character, moveFrom, moveTo, totalTime, onComplete: () => finishAction?.Invoke());
         }
 
         //Throw a swag bag with a little bounce and a little rotate.

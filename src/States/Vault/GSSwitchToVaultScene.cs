@@ -12,7 +12,7 @@ namespace Game.Core.GameClasses.States.Vault
     using Kraken.Core.Graphics.Sprites;
     using Kraken.Core.Interfaces;
     using Kraken.Core.Layout;
-    using Game.Core.GameClasses.Scenes;
+    using global::Game.Core.GameClasses.Scenes;
 
     /// <summary>
     ///     Game state that loads the vault scene and fades over to it

@@ -13,11 +13,11 @@ namespace Game.Core.GameClasses.States.Vault
     using Kraken.Core.Interfaces;
     using Kraken.Core.Layout;
     using Kraken.Core.Social;
-    using Game.Core.GameClasses.Objects.Achievements;
-    using Game.Core.GameClasses.Objects.VaultFeature;
-    using Game.Core.GameClasses.Objects.CurrencyField;
-    using Game.Core.GameClasses.States.Freespins;
-    using Game.Core.GameClasses.Stats.Data;
+    using global::Game.Core.GameClasses.Objects.Achievements;
+    using global::Game.Core.GameClasses.Objects.VaultFeature;
+    using global::Game.Core.GameClasses.Objects.CurrencyField;
+    using global::Game.Core.GameClasses.States.Freespins;
+    using global::Game.Core.GameClasses.Stats.Data;
 
     /// <summary>
     ///     Game state that fades from the vault scene back to the main scene

@@ -9,11 +9,10 @@ namespace Game.Core.GameClasses.States.Vault
     using Kraken.Core.Graphics.Animation;
     using Kraken.Core.Graphics.Animation.Actions;
     using Kraken.Core.Graphics.Sprites;
-    using Kraken.Core.Utils.Extensions;
     using OpenTK;
     using Kraken.Core.Interfaces;
-    using Game.Core.GameClasses.Objects;
-    using Game.Core.GameClasses.Objects.VaultFeature;
+    using global::Game.Core.GameClasses.Objects;
+    using global::Game.Core.GameClasses.Objects.VaultFeature;
 
     /// <summary>
     /// Opens the player's chosen vault first, then the other vaults, and brings the won bag forward
@@ -76,9 +75,8 @@ namespace Game.Core.GameClasses.States.Vault
             Game.VaultScene.VaultBags[index].Visible = true;
             _VaultsOpened++;
 
-            // This fires once all vaults have opened, one per bag. With three bags it fires on the
-            // third call, but Length-1 is 2, so it fires on the second.
-            if (_VaultsOpened == Game.VaultScene.VaultBags.Length-1)
+            // This fires once all vaults have opened, one per bag: with three bags, on the third call.
+            if (_VaultsOpened == Game.VaultScene.VaultBags.Length)
             {
                 BringWinningBagForward();
             }

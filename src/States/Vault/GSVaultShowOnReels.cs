@@ -15,7 +15,7 @@ namespace Game.Core.GameClasses.States.Vault
     using Kraken.Core.Interfaces;
     using Kraken.Core.Layout;
     using OpenTK;
-    using Game.Core.GameClasses.Objects.Reels.Symbols;
+    using global::Game.Core.GameClasses.Objects.Reels.Symbols;
 
     /// <summary>
     /// Lifts and bounces the bag symbols on the reels, bursts coins and notes from them, then

@@ -10,13 +10,12 @@ namespace Game.Core.GameClasses.States.Vault
     using Kraken.Core.Graphics.Sprites.Effects;
     using Kraken.Core.Layout;
     using Kraken.Core.Social;
-    using Kraken.Core.Utils.Extensions;
     using OpenTK;
-    using Game.Core.GameClasses.Objects;
-    using Game.Core.GameClasses.Objects.Achievements;
-    using Game.Core.GameClasses.Objects.VaultFeature;
-    using Game.Core.GameClasses.States.Freespins;
-    using Game.Core.GameClasses.Stats.Data;
+    using global::Game.Core.GameClasses.Objects;
+    using global::Game.Core.GameClasses.Objects.Achievements;
+    using global::Game.Core.GameClasses.Objects.VaultFeature;
+    using global::Game.Core.GameClasses.States.Freespins;
+    using global::Game.Core.GameClasses.Stats.Data;
     using System.Linq;
 
     /// <summary>

@@ -13,8 +13,8 @@ namespace Game.Core.GameClasses.States.Vault
     using Kraken.Core.Interfaces;
     using Kraken.Core.Platform.Analytics;
     using OpenTK;
-    using Game.Core.GameClasses.Objects;
-    using Game.Core.GameClasses.Objects.VaultFeature;
+    using global::Game.Core.GameClasses.Objects;
+    using global::Game.Core.GameClasses.Objects.VaultFeature;
 
     /// <summary>
     ///     Game state that shuffles the vault bags and drops the vault bars

@@ -3,11 +3,11 @@ using System.Linq;
 using Game;
 using Game.Core.GameClasses.Objects;
 using Game.Core.GameClasses.Objects.VaultFeature;
-using Game.Core.GameClasses.States.MainGame;
 using Game.Core.GameClasses.Stats.Data;
 using Kraken.Core;
 using Kraken.Core.Audio;
 using Kraken.Core.Events;
+using Kraken.Core.GameLogic;
 using Kraken.Core.GameLogic.States;
 using Kraken.Core.Graphics;
 using Kraken.Core.Graphics.Animation;
@@ -38,7 +38,7 @@ namespace Game.Core.GameClasses.States.Vault
 
 		protected override void OnEnter()
 		{
-			StatePrinter.Text = StateName;
+			Game.StatePrinter.Text = StateName;
 			_EndState = false;
 			_VaultSelected = false;
 			SetNextGameState(GSVaultOpenVault.Instance);
@@ -47,22 +47,22 @@ namespace Game.Core.GameClasses.States.Vault
 
 			// Cycles the highlight over the vault bars every 0.2 seconds; StartPress reads
 			// IndexShowing from it, so it must exist before Start is wired up.
-			_HighlightVaults = new ObjectHighlighter(VaultScene.VaultBars.OfType<GameObject>().ToArray(), TimeSpan.FromSeconds(0.2));
+			_HighlightVaults = new ObjectHighlighter(Game.VaultScene.VaultBars.OfType<GameObject>().ToArray(), TimeSpan.FromSeconds(0.2));
 			_StartScale = new Vector2(1.8f, 1.8f);
 			_EndScale = new Vector2(1.2f, 1.2f);
 			// The scaling action calls ScaleAction again when it finishes, so the pick text pulses
 			// between 1.8 and 1.2 until _StopPickText is set.
 			ScaleAction();
 
-			foreach (Button button in VaultScene.VaultButtons)
+			foreach (Button button in Game.VaultScene.VaultButtons)
 			{
 				button.InputEnabled = true;
 				button.OnRelease += OnVaultPress;
 			}
 
-			MainScene.StartButton.InputEnabled = true;
-			MainScene.StartButton.State = Button.ButtonState.OVER;
-			MainScene.StartButton.OnRelease += StartPress;
+			Game.MainScene.StartButton.InputEnabled = true;
+			Game.MainScene.StartButton.State = Button.ButtonState.OVER;
+			Game.MainScene.StartButton.OnRelease += StartPress;
 		}
 
 		protected void ScaleAction()
@@ -76,7 +76,7 @@ namespace Game.Core.GameClasses.States.Vault
 			// one scaling the text at a time.
 			_PickTextScaleAction?.Dispose();
 			_PickTextScaleAction = null;
-			_PickTextScaleAction = AnimationController.AddScalingAction(VaultScene.PickVaultText, _StartScale, _EndScale, _ScaleSpeed, TAction.AnimType.EASE_IN_OUT_QUART,
+			_PickTextScaleAction = AnimationController.AddScalingAction(Game.VaultScene.PickVaultText, _StartScale, _EndScale, _ScaleSpeed, TAction.AnimType.EASE_IN_OUT_QUART,
 				TAction.AnimType.EASE_IN_OUT_QUART, ScaleAction);
 			// Swapping after queuing makes the next pass run back the other way, e.g. 1.8 to 1.2,
 			// then 1.2 to 1.8.
@@ -92,7 +92,7 @@ namespace Game.Core.GameClasses.States.Vault
 
 		protected void StartPress(Button butt)
 		{
-			OnVaultPress(VaultScene.VaultButtons[_HighlightVaults.IndexShowing]);
+			OnVaultPress(Game.VaultScene.VaultButtons[_HighlightVaults.IndexShowing]);
 		}
 
 		protected void OnVaultPress(Button button)
@@ -104,9 +104,9 @@ namespace Game.Core.GameClasses.States.Vault
 				return;
 			}
 			_VaultSelected = true;
-			MainScene.StartButton.OnRelease -= StartPress;
-			MainScene.StartButton.InputEnabled = false;
-			MainScene.StartButton.State = Button.ButtonState.DISABLED;
+			Game.MainScene.StartButton.OnRelease -= StartPress;
+			Game.MainScene.StartButton.InputEnabled = false;
+			Game.MainScene.StartButton.State = Button.ButtonState.DISABLED;
 
 			AudioManager.StopAudio("PickVaultMusic");
 
@@ -117,28 +117,28 @@ namespace Game.Core.GameClasses.States.Vault
 			{
 				_PickTextScaleAction.Cancel();
 			}
-			Sprite vaultText = VaultScene.PickVaultText;
+			Sprite vaultText = Game.VaultScene.PickVaultText;
 			var currentScale = new Vector2(vaultText.ScaleX, vaultText.ScaleY);
 			// Shrinks the text from whatever scale the pulse had reached, so it does not jump to a
 			// fixed size first.
-			AnimationController.AddScalingAction(VaultScene.PickVaultText, currentScale, Vector2.Zero, 0.25f);
+			AnimationController.AddScalingAction(Game.VaultScene.PickVaultText, currentScale, Vector2.Zero, 0.25f);
 
 			int index = -1;
-			for (var loop = 0; loop < VaultScene.VaultButtons.Length; loop++)
+			for (var loop = 0; loop < Game.VaultScene.VaultButtons.Length; loop++)
 			{
 				// All vault handlers are removed here, while the loop also finds the index of the
 				// pressed button.
-				VaultScene.VaultButtons[loop].OnRelease -= OnVaultPress;
-				if (VaultScene.VaultButtons[loop].Equals(button))
+				Game.VaultScene.VaultButtons[loop].OnRelease -= OnVaultPress;
+				if (Game.VaultScene.VaultButtons[loop].Equals(button))
 				{
 					index = loop;
 				}
 			}
-			VaultScene.PlayerVaultSelectionIndex = index;
+			Game.VaultScene.PlayerVaultSelectionIndex = index;
 
-			for (var count = 0; count < VaultScene.VaultBars.Length; count++)
+			for (var count = 0; count < Game.VaultScene.VaultBars.Length; count++)
 			{
-				VaultScene.VaultBars[count].Visible = count == index;
+				Game.VaultScene.VaultBars[count].Visible = count == index;
 			}
 			_HighlightVaults.Dispose();
 			_HighlightVaults = null;
@@ -147,7 +147,7 @@ namespace Game.Core.GameClasses.States.Vault
 			const float Speed = 0.1f;
 			// index stays -1 only if the pressed button is not one of VaultButtons, which would
 			// make this lookup fail.
-			var objectToFlash = VaultScene.VaultBars[index];
+			var objectToFlash = Game.VaultScene.VaultBars[index];
 			AudioManager.PlayAudio("PressWinVault");
 			AnimationController.AddAlphaAction(objectToFlash, 1, Holdtime, Speed,
 				0.0f, 1f, FlashingColourAction.FlashingType.FlashUp, PositionWinningVaultItems);
@@ -159,42 +159,42 @@ namespace Game.Core.GameClasses.States.Vault
 		/// </summary>
 		protected void PositionWinningVaultItems()
 		{
-			ProgressiveData.ProgressiveType wonBag = GameController.CurrentRoundModel.GetProgressiveTypeWon();
-			foreach (VaultBag bag in VaultScene.VaultBags)
+			ProgressiveData.ProgressiveType wonBag = Game.GameController.CurrentRoundModel.GetProgressiveTypeWon();
+			foreach (VaultBag bag in Game.VaultScene.VaultBags)
 			{
 				if (bag.BagType == wonBag)
 				{
-					VaultScene.WonBag = bag;
+					Game.VaultScene.WonBag = bag;
 					break;
 				}
 			}
 
-			VaultBag wonBagPlayer = VaultScene.WonBag;
-			int playerSelectionIndex = VaultScene.PlayerVaultSelectionIndex;
+			VaultBag wonBagPlayer = Game.VaultScene.WonBag;
+			int playerSelectionIndex = Game.VaultScene.PlayerVaultSelectionIndex;
 
 			int wonBarIndex = -1;
-			for (var index = 0; index < VaultScene.VaultBags.Length; index++)
+			for (var index = 0; index < Game.VaultScene.VaultBags.Length; index++)
 			{
-				if (VaultScene.VaultBags[index].Equals(wonBagPlayer))
+				if (Game.VaultScene.VaultBags[index].Equals(wonBagPlayer))
 				{
 					wonBarIndex = index;
 					break;
 				}
 			}
-			VaultBag playerBag = VaultScene.VaultBags[playerSelectionIndex];
+			VaultBag playerBag = Game.VaultScene.VaultBags[playerSelectionIndex];
 
 			// When the player's slot already holds the won bag, no swap is needed.
 			if (!playerBag.Equals(wonBagPlayer))
 			{
 				Vector2 swapTempPosition = wonBagPlayer.Position;
 				wonBagPlayer.Position = playerBag.Position;
-				VaultScene.VaultBags[playerSelectionIndex] = wonBagPlayer;
+				Game.VaultScene.VaultBags[playerSelectionIndex] = wonBagPlayer;
 				playerBag.Position = swapTempPosition;
-				VaultScene.VaultBags[wonBarIndex] = playerBag;
+				Game.VaultScene.VaultBags[wonBarIndex] = playerBag;
 			}
 
-			VaultScene.VaultCurrencyField.SetContainer(VaultScene.VaultValueContainers[playerSelectionIndex]);
-			VaultScene.VaultCurrencyField.CurrencyText.SetFont("Graphics/Fonts/" + wonBagPlayer + "Bag");
+			Game.VaultScene.VaultCurrencyField.SetContainer(Game.VaultScene.VaultValueContainers[playerSelectionIndex]);
+			Game.VaultScene.VaultCurrencyField.CurrencyText.SetFont("Graphics/Fonts/" + wonBagPlayer + "Bag");
 			// Short pause before IsComplete lets the state move on to GSVaultOpenVault.
 			new TimedCallback(TimeSpan.FromSeconds(0.5), () =>
 			{

@@ -23,9 +23,9 @@ namespace Game.Core.GameClasses.Stats.Factories
             Currency awardable = distribution.GetValueAtPosition(mainFactory.GetRandom(distribution.GetDistributionWidth())) * stake.Stake;
             List<BoardRound> boardRounds = new List<BoardRound>();
             // Next(100) yields 0-99, so values 46-99 give patterns: 54 in 100.
-            bool hasPatterns = Random.Next(100) > 45;
+            bool hasPatterns = Game.Random.Next(100) > 45;
             // Next(3) yields 0, 1 or 2.
-            int totalRounds = Random.Next(3);
+            int totalRounds = Game.Random.Next(3);
             BoardRules boardRules = new BoardRules(hasPatterns, 2, 5, totalRounds);
 
             BoardOrder boardOrder = CalculateBoardFeature.Calculate(boardRules, (int) awardable);

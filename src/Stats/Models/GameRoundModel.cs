@@ -153,7 +153,7 @@ namespace Game.Core.GameClasses.Stats.Models
 
         public Currency GetCurrentBoardTotalWon()
         {
-            return CurrentBoardRound().AmountWon;
+            return CurrentSpin.BoardData.TotalWon;
         }
 
         public Currency GetCurrentBoardCompensation()

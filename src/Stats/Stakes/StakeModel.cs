@@ -1,5 +1,3 @@
-using Kraken.GameModel.Dependencies;
-using Kraken.GameModel.Distributions;
 using Kraken.Core;
 using Kraken.Core.Platform;
 

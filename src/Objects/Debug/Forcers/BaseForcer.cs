@@ -1,5 +1,4 @@
 using System;
-using Game.Core.CalculationLogic;
 using Game.Core.GameClasses.Stats.Models;
 using Kraken.Core.Input;
 using Kraken.Core.Platform;
@@ -31,21 +30,21 @@ namespace Game.Core.GameClasses.Objects.Debug.Forcers
                 case ForcerController.ForceType.FORCE_OFF:
                     return true;
                 case ForcerController.ForceType.FORCE_LOSE:
-                    return GameController.CurrentRoundModel.CurrentSpin.PreGambleWin == (Currency)0L;
+                    return Game.GameController.CurrentRoundModel.CurrentSpin.PreGambleWin == (Currency)0L;
                 case ForcerController.ForceType.FORCE_ANY_WIN:
-                    return GameController.CurrentRoundModel.CurrentSpin.PreGambleWin > (Currency)0L;
+                    return Game.GameController.CurrentRoundModel.CurrentSpin.PreGambleWin > (Currency)0L;
                 case ForcerController.ForceType.FORCE_PREVIOUS_GAME:
-                    return GameController.CurrentRoundModel.CurrentSpin != null;
+                    return Game.GameController.CurrentRoundModel.CurrentSpin != null;
                 case ForcerController.ForceType.FORCE_BIG_WIN:
-                    return GameController.CurrentRoundModel.CurrentSpin.BigWin;
+                    return Game.GameController.CurrentRoundModel.CurrentSpin.BigWin;
                 case ForcerController.ForceType.FORCE_PROGRESSIVE_FEATURE:
-                    return GameController.CurrentRoundModel.CurrentSpin.ProgressiveTriggered;
+                    return Game.GameController.CurrentRoundModel.CurrentSpin.ProgressiveTriggered;
                 case ForcerController.ForceType.FORCE_GAMBLE_WIN:
                     return true;
                 case ForcerController.ForceType.ROBBER_AND_FREESPINS:
-                    return GameController.CurrentRoundModel.CurrentSpin.BoardTriggered && GameController.CurrentRoundModel.CurrentSpin.FreeSpinsTriggered;
+                    return Game.GameController.CurrentRoundModel.CurrentSpin.BoardTriggered && Game.GameController.CurrentRoundModel.CurrentSpin.FreeSpinsTriggered;
                 case ForcerController.ForceType.ROBBER_AND_PROGRESSIVE:
-                    return GameController.CurrentRoundModel.CurrentSpin.BoardTriggered && GameController.CurrentRoundModel.CurrentSpin.ProgressiveTriggered;
+                    return Game.GameController.CurrentRoundModel.CurrentSpin.BoardTriggered && Game.GameController.CurrentRoundModel.CurrentSpin.ProgressiveTriggered;
                 
             }
             // Types without a case here, including those whose subclasses override this, accept

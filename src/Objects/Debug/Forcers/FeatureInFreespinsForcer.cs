@@ -1,5 +1,4 @@
 using System.Linq;
-using Game.Core.CalculationLogic;
 
 namespace Game.Core.GameClasses.Objects.Debug.Forcers
 {
@@ -50,7 +49,7 @@ namespace Game.Core.GameClasses.Objects.Debug.Forcers
         /// </summary>
         public override bool IsGameValid()
         {
-			if(!GameController.CurrentRoundModel.FreeSpinsTriggered())
+			if(!Game.GameController.CurrentRoundModel.FreeSpinsTriggered())
 			{
 				return false;
 			}
@@ -58,13 +57,13 @@ namespace Game.Core.GameClasses.Objects.Debug.Forcers
             switch (_CurrentType)
 			{
 				case FeatureType.BOARD_IN_FREESPINS:
-					return GameController.CurrentRoundModel.CurrentSpin.FreeSpinsData.Spins.Any(s => s.BoardTriggered);
+					return Game.GameController.CurrentRoundModel.CurrentSpin.FreeSpinsData.Spins.Any(s => s.BoardTriggered);
 				case FeatureType.VAULTS_IN_FREESPINS:
 					// A vault feature inside free spins is detected as a free-spin spin whose
 					// FreeSpinsTriggered is set.
-					return GameController.CurrentRoundModel.CurrentSpin.FreeSpinsData.Spins.Any(s => s.FreeSpinsTriggered);
+					return Game.GameController.CurrentRoundModel.CurrentSpin.FreeSpinsData.Spins.Any(s => s.FreeSpinsTriggered);
 				case FeatureType.PROGRESSIVE_IN_FREESPINS:
-					return GameController.CurrentRoundModel.CurrentSpin.FreeSpinsData.Spins.Any(s => s.ProgressiveTriggered);
+					return Game.GameController.CurrentRoundModel.CurrentSpin.FreeSpinsData.Spins.Any(s => s.ProgressiveTriggered);
 			}
 
 			return false;

@@ -34,15 +34,15 @@ namespace Game.Core.GameClasses.Objects.Debug.Forcers
 
         public override bool IsGameValid()
         {
-            if(!GameController.CurrentRoundModel.FreeSpinsTriggered())
+            if(!Game.GameController.CurrentRoundModel.FreeSpinsTriggered())
             {
                 return false;
             }
 
-            int vaultCount = GameController.CurrentRoundModel.GetTargetWindow().Sum(c => c.Count(c1 => c1 == 'S'));
+            int vaultCount = Game.GameController.CurrentRoundModel.GetTargetWindow().Sum(c => c.Count(c1 => c1 == 'S'));
             // Read before the switch, so FreeSpinsData must be present whenever free spins are
             // triggered, even in modes that ignore it.
-            int retriggerCount = GameController.CurrentRoundModel.CurrentSpin.FreeSpinsData.Retriggers;
+            int retriggerCount = Game.GameController.CurrentRoundModel.CurrentSpin.FreeSpinsData.Retriggers;
 
             switch (_CurrentType)
             {
@@ -62,7 +62,7 @@ namespace Game.Core.GameClasses.Objects.Debug.Forcers
                     return vaultCount == 5 && retriggerCount > 0;
                 case FreespinsType.LOSING_FREESPINS:
                     // Compares the whole round's PreGambleWin, not the current spin's.
-                    return GameController.CurrentRoundModel.PreGambleWin == (Kraken.Core.Platform.Currency)0L;
+                    return Game.GameController.CurrentRoundModel.PreGambleWin == (Kraken.Core.Platform.Currency)0L;
                 case FreespinsType.ANY_FREESPINS:
                     return true;
                 default:

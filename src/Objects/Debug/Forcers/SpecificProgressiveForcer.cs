@@ -1,6 +1,3 @@
-using Game.Core.Application;
-using Game.Core.CalculationLogic;
-using Game.Core.CalculationLogic.Symbols;
 using Game.Core.GameClasses.Stats.Data;
 using Game.Core.GameClasses.Stats.Models;
 using Kraken.Core.Input;
@@ -40,14 +37,14 @@ namespace Game.Core.GameClasses.Objects.Debug.Forcers
 
         public override bool IsGameValid()
         {
-            if(!GameController.CurrentRoundModel.ProgressiveTriggered())
+            if(!Game.GameController.CurrentRoundModel.ProgressiveTriggered())
             {
                 return false;
             }
 
             // The tier is compared only after the trigger check, so it is read only when a
             // progressive was won.
-            ProgressiveData.ProgressiveType type = GameController.CurrentRoundModel.GetProgressiveTypeWon();
+            ProgressiveData.ProgressiveType type = Game.GameController.CurrentRoundModel.GetProgressiveTypeWon();
 
             switch (_CurrentType)
             {

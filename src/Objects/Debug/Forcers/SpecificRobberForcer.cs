@@ -30,13 +30,13 @@ namespace Game.Core.GameClasses.Objects.Debug.Forcers
 
         public override bool IsGameValid()
         {
-            if(!GameController.CurrentRoundModel.BoardTriggered())
+            if(!Game.GameController.CurrentRoundModel.BoardTriggered())
             {
                 return false;
             }
 
             // Counts 'R' characters across every entry of the target window.
-            int robberCount = GameController.CurrentRoundModel.GetTargetWindow().Sum((c) => c.Count(c1 => c1 == 'R'));
+            int robberCount = Game.GameController.CurrentRoundModel.GetTargetWindow().Sum((c) => c.Count(c1 => c1 == 'R'));
 
             switch (_CurrentType)
             {

@@ -1,4 +1,5 @@
 using System;
+using Game.Core.GameClasses.Objects;
 using Game.Core.GameClasses.Objects.BoardFeature;
 using Game.Core.GameClasses.Objects.Achievements;
 using Kraken.Core.Audio;

@@ -16,6 +16,8 @@ namespace Game.Core.GameClasses.States.Options.HelpPages
             Game.MainScene.StakeUpButton.OnRelease += Game.MainScene.OnStakeUp;
             Game.MainScene.StakeDownButton.OnRelease += Game.MainScene.OnStakeDown;
             Game.MainScene.CheckStakeBounds();
+            // The help scene has faded autoplay out; hidden, it cannot be switched on unseen.
+            Game.MainScene.AutoplayButton.Visible = false;
 
             Game.MainScene.OptionsBackButton.OnRelease += BackToOptionScreen;
         }
@@ -44,6 +46,7 @@ namespace Game.Core.GameClasses.States.Options.HelpPages
         {
             Game.MainScene.StakeUpButton.OnRelease -= Game.MainScene.OnStakeUp;
             Game.MainScene.StakeDownButton.OnRelease -= Game.MainScene.OnStakeDown;
+            Game.MainScene.AutoplayButton.Visible = true;
 
             base.OnExit();
         }

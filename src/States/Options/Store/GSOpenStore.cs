@@ -80,17 +80,17 @@ namespace Game.Core.GameClasses.States.Options.Store
                 // 0.1 and 1.2 s.
                 if (nextText.Equals(_LoadingText.Last())) //Also call helis
                 {
-                    new TimedCallback(TimeSpan.FromSeconds(0.1), () => new BackgroundController.Helicopter().Move(30));
+                    new TimedCallback(TimeSpan.FromSeconds(0.1), () => new Objects.BackgroundController.Helicopter().Move(30));
 
-                    new TimedCallback(TimeSpan.FromSeconds(0.3), () => new BackgroundController.Helicopter().Move(50));
+                    new TimedCallback(TimeSpan.FromSeconds(0.3), () => new Objects.BackgroundController.Helicopter().Move(50));
 
-                    new TimedCallback(TimeSpan.FromSeconds(0.5), () => new BackgroundController.Helicopter().Move(70));
+                    new TimedCallback(TimeSpan.FromSeconds(0.5), () => new Objects.BackgroundController.Helicopter().Move(70));
 
-                    new TimedCallback(TimeSpan.FromSeconds(0.7), () => new BackgroundController.Helicopter().Move(30));
+                    new TimedCallback(TimeSpan.FromSeconds(0.7), () => new Objects.BackgroundController.Helicopter().Move(30));
 
-                    new TimedCallback(TimeSpan.FromSeconds(0.9), () => new BackgroundController.Helicopter().Move(50));
+                    new TimedCallback(TimeSpan.FromSeconds(0.9), () => new Objects.BackgroundController.Helicopter().Move(50));
 
-                    new TimedCallback(TimeSpan.FromSeconds(1.2), () => new BackgroundController.Helicopter().Move(70));
+                    new TimedCallback(TimeSpan.FromSeconds(1.2), () => new Objects.BackgroundController.Helicopter().Move(70));
                 }
 
                 Game.StoreScene.LoadingPopup.ChangeText(nextText);

@@ -4,7 +4,6 @@ using Kraken.Core.GameLogic.States;
 using Game.Core.GameClasses.States.Board.IDParade;
 using Game.Core.GameClasses.Objects;
 using Kraken.Core.Graphics.Sprites;
-using Kraken.Core.Maths;
 using Game.Core.GameClasses.Objects.BoardFeature;
 using Kraken.Core.Events;
 using OpenTK;

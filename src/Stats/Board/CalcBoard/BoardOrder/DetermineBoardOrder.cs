@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Game.Core.GameClasses.Objects;
-using Game.Core.GameClasses.Stats.Models.BoardModel;
+using static Game.Core.GameClasses.Stats.Models.BoardModel;
 using Game.Core.Stats.Board;
 
 
@@ -216,8 +216,8 @@ namespace Game.Core.GameClasses.Stats.Board.CalcBoard.BoardOrder
                 if (CaughtIndexes[0] == i)
                 {
                     LineupType type = _CompensationActive && _CompensationCaughtIndex == i ?
-                        LineupType.Compensation : i == RobIndexes.Length - 1 ?
-                            LineupType.FinishLine : LineupType.Normal;
+                        LineupType.COMPENSATION : i == RobIndexes.Length - 1 ?
+                            LineupType.JAIL : LineupType.FREE;
                     CaughtIndexInfo.Add(CaughtIndexes[0], type);
                     CaughtIndexes.RemoveAt(0);
                 }
