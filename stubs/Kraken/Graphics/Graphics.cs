@@ -98,8 +98,9 @@ namespace Kraken.Core.Assets
 {
     public class Texture
     {
-        /// <summary>The size every missing picture gets.</summary>
-        internal const int PLACEHOLDER_SIZE = 100;
+        /// <summary>Every missing picture is a blank one the size of the screen.</summary>
+        internal const int PLACEHOLDER_WIDTH = 1920;
+        internal const int PLACEHOLDER_HEIGHT = 1080;
 
         public readonly string Name;
         public readonly int Width;
@@ -122,7 +123,7 @@ namespace Kraken.Core.Assets
             path = path ?? "";
             if (!_Textures.TryGetValue(path, out var texture))
             {
-                texture = new Texture(path, Texture.PLACEHOLDER_SIZE, Texture.PLACEHOLDER_SIZE);
+                texture = new Texture(path, Texture.PLACEHOLDER_WIDTH, Texture.PLACEHOLDER_HEIGHT);
                 _Textures[path] = texture;
             }
             return texture;
