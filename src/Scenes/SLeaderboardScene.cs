@@ -43,7 +43,7 @@ namespace Game.Core.GameClasses.Scenes
             {
                 // The 25 limits the request to the top 25 players. The rows are built whenever the
                 // callback arrives, which may be after this constructor has finished.
-                SocialManager.GetLeaderboardEntrys("YOUR_PLAY_GAMES_LEADERBOARD_ID", "YOUR_PLATFORM_LEADERBOARD_ID", CreateLeaderboardElements, 25);
+                SocialManager.GetLeaderboardEntrys("LEADERBOARD_ID_PLACEHOLDER", "GAME_CENTER_LEADERBOARD_ID_PLACEHOLDER", CreateLeaderboardElements, 25);
             }
 
             _Loading = true;

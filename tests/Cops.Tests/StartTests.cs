@@ -1,25 +1,24 @@
+using System.Linq;
 using Xunit;
 
 namespace Cops.Tests
 {
-    [Collection("Game")]
     public class StartTests
     {
-        private readonly GameFixture _Game;
-
-        public StartTests(GameFixture game)
-        {
-            _Game = game;
-        }
-
         [Fact]
-        public void TheGameStartsThroughMainActivityToIdle()
+        public void TheStartCommandComesUpInIdleAndAgainWithTheSameFolder()
         {
-            Assert.True(_Game.WaitFor("GSIdle"));
-            Assert.Equal("25", _Game.Text("StakeText"));
-            Assert.Contains("PlayBtn", _Game.Buttons);
-            Assert.Contains("MenuBtn", _Game.Buttons);
-            Assert.DoesNotContain("StakeMinusBtn", _Game.Buttons);
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "cops-start-" + System.Guid.NewGuid().ToString("N"));
+            foreach (int run in new[] { 1, 2 })
+            {
+                var output = HostProcess.Run(folder, "wait 3", "look");
+                var look = output.SkipWhile(l => !l.StartsWith("state: GSIdle")).ToList();
+                Assert.Contains("text MainCreditText: 5000", look);
+                Assert.Contains("text StakeText: 25", look);
+                Assert.Contains(look, l => l.EndsWith(" PlayBtn"));
+                Assert.Contains(look, l => l.EndsWith(" AutoplayBtn"));
+                Assert.DoesNotContain(look, l => l.EndsWith(" StakeMinusBtn"));
+            }
         }
     }
 }

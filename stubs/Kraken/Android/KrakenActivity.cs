@@ -96,7 +96,8 @@ namespace Kraken.Android
 
     /// <summary>
     /// The view the game runs in. Each frame advances the engine; what a frame shows is described
-    /// in text (the current state, the visible text and the buttons a finger can touch).
+    /// in text (the current state, the visible text, with line breaks written \n, and the buttons a
+    /// finger can touch).
     /// </summary>
     public class KrakenGameView
     {
@@ -117,7 +118,7 @@ namespace Kraken.Android
         public List<string> DescribeFrame()
         {
             var lines = new List<string> { "state: " + CurrentStateName };
-            lines.AddRange(Runtime.Objects.OfType<TextPrinter>().Where(t => t.IsSeen()).Select(t => "text " + t.Name + ": " + t.Text));
+            lines.AddRange(Runtime.Objects.OfType<TextPrinter>().Where(t => t.IsSeen()).Select(t => "text " + t.Name + ": " + (t.Text ?? "").Replace("\n", "\\n")));
             var targets = InputManager.GetTouchTargets();
             lines.AddRange(targets.Select((t, i) => "button " + (i + 1) + " " + t.Name));
             return lines;

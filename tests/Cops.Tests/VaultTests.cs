@@ -1,0 +1,63 @@
+using System.Linq;
+using Game.Core.GameClasses.Objects.Debug;
+using Game.Core.GameClasses.Stats.Data;
+using Game.Core.GameClasses.Stats.Factories;
+using Game.Core.GameClasses.Stats.Models;
+using Kraken.Core.Platform;
+using Xunit;
+using CoreGame = Game.Core.Game;
+
+namespace Cops.Tests
+{
+    [Collection("Game")]
+    public class VaultTests
+    {
+        private readonly GameFixture _Game;
+
+        public VaultTests(GameFixture game)
+        {
+            _Game = game;
+        }
+
+        [Fact]
+        public void ThePotIsGreenRedOrGoldByItsBandsAndPaysItsCurrentValue()
+        {
+            var pots = Enumerable.Range(0, 3000).Select(i => ProgressiveFactory.BuildProgressiveModel(CoreGame.GameController.GameFactory)).ToList();
+            Assert.All(pots, p => Assert.Equal(ProgressiveData.GetPotValue(p.Type), p.TotalWon));
+            Assert.InRange(pots.Count(p => p.Type == ProgressiveData.ProgressiveType.GREEN) / 3000.0, 0.45, 0.55);
+            Assert.InRange(pots.Count(p => p.Type == ProgressiveData.ProgressiveType.RED) / 3000.0, 0.25, 0.35);
+            Assert.InRange(pots.Count(p => p.Type == ProgressiveData.ProgressiveType.GOLD) / 3000.0, 0.15, 0.25);
+        }
+
+        [Fact]
+        public void SwagBagsOnReelsTwoToFourWinAPot()
+        {
+            var stake = CoreGame.GameController.StakeController.Stakes[2];
+            SpinModel spin;
+            do
+            {
+                spin = SpinFactory.BuildSpinModel(CoreGame.GameController.GameFactory, stake, false);
+            } while (!spin.Window.Skip(1).Take(3).All(reel => reel.Contains('G')));
+            Assert.True(spin.ProgressiveTriggered);
+            Currency others = (spin.BoardData?.TotalWon ?? 0) + (spin.FreeSpinsData?.TotalWon ?? 0);
+            Assert.Equal(spin.LineWinTotal + spin.ProgressiveData.TotalWon + others, spin.PreGambleWin);
+        }
+
+        [Fact]
+        public void AVaultFeaturePaysThePotAndResetsIt()
+        {
+            _Game.SetStake(100);
+            _Game.Force(ForcerController.ForceType.FORCE_PROGRESSIVE_FEATURE);
+            long before = _Game.Bank;
+            var states = _Game.PlayRound();
+            _Game.StopForcing();
+            var spin = CoreGame.GameController.CurrentRoundModel.CurrentSpin;
+            Assert.Equal(new[] { "GSVaultShowOnReels", "GSSwitchToVaultScene", "Fader", "GSVaultStart", "GSVaultWaitInput", "GSVaultOpenVault",
+                "GSVaultShowResult", "GSVaultTransferWinnings", "GSVaultBackToMainScreen", "Fader" }, states.SkipWhile(s => s != "GSVaultShowOnReels").Take(10));
+            Assert.Equal(ProgressiveData.ProgressiveType.GREEN, spin.ProgressiveData.Type);
+            Assert.Equal("500", _Game.Text("GreenPotText"));
+            Assert.Equal(1, (int)Kraken.Core.GameLogic.DataManager.GetGameValue("AchWonGreenPot"));
+            Assert.Equal(before - 100 + (long)spin.PostGambleWin, _Game.Bank);
+        }
+    }
+}
