@@ -18,6 +18,7 @@ namespace Cops.Tests
                 Assert.Contains(look, l => l.EndsWith(" PlayBtn"));
                 Assert.Contains(look, l => l.EndsWith(" AutoplayBtn"));
                 Assert.DoesNotContain(look, l => l.EndsWith(" StakeMinusBtn"));
+                Assert.DoesNotContain(look, l => l.EndsWith(" ForcerButton"));
             }
         }
     }

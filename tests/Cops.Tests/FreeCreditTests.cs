@@ -1,0 +1,126 @@
+using System;
+using Cops.Core.GameClasses.Controller;
+using Game.Core.GameClasses.Objects;
+using Game.Core.GameClasses.States;
+using Kraken.Core.GameLogic;
+using Kraken.Core.GameLogic.States;
+using Kraken.Core.Platform;
+using Xunit;
+using CoreGame = Game.Core.Game;
+
+namespace Cops.Tests
+{
+    [Collection("Game")]
+    public class FreeCreditTests
+    {
+        private readonly GameFixture _Game;
+
+        public FreeCreditTests(GameFixture game)
+        {
+            _Game = game;
+        }
+
+        private static TimeSpan TimeTilFreeCredit(object pressedTicks)
+        {
+            DataManager.SetGameValue("FreeCreditTime", pressedTicks);
+            var button = new FreeCreditButton("Graphics/GameWide/Reelscreen/SYMS/SYM_FREE_SPIN/", "SYM_FREE_SPINS_CLOSED.png", "SYM_FREE_SPINS_OPEN.png");
+            var time = button.TimeTilFreeCredit();
+            button.Dispose();
+            return time;
+        }
+
+        [Fact]
+        public void FreeCreditIsDueFourHoursAfterTheLastPress()
+        {
+            object saved = DataManager.GetGameValue("FreeCreditTime");
+            try
+            {
+                Assert.True(TimeTilFreeCredit(null) < TimeSpan.Zero);
+                Assert.InRange(TimeTilFreeCredit(DateTime.Now.Ticks), TimeSpan.FromHours(4) - TimeSpan.FromMinutes(1), TimeSpan.FromHours(4));
+                Assert.True(TimeTilFreeCredit((DateTime.Now - TimeSpan.FromHours(4)).Ticks) <= TimeSpan.Zero);
+            }
+            finally
+            {
+                DataManager.SetGameValue("FreeCreditTime", saved);
+            }
+        }
+
+        [Fact]
+        public void SharesPayOnlyFourHoursApart()
+        {
+            foreach (var key in new[] { "TwitterTicks", "FacebookTicks" })
+            {
+                Func<bool> check = key == "TwitterTicks" ? (Func<bool>)CoreGame.MainScene.CheckTwitterButtonFreeCredit : CoreGame.MainScene.CheckFacebookButtonFreeCredit;
+                object saved = DataManager.GetGameValue(key);
+                DataManager.SetGameValue(key, null);
+                Assert.True(check());
+                DataManager.SetGameValue(key, DateTime.Now.Ticks);
+                Assert.False(check());
+                DataManager.SetGameValue(key, (DateTime.Now - TimeSpan.FromHours(4.1)).Ticks);
+                Assert.True(check());
+                DataManager.SetGameValue(key, saved);
+            }
+        }
+
+        [Fact]
+        public void TheMenuPaysFreeCreditAndSharesOnceAndTheStoreRatingPaysToo()
+        {
+            _Game.Tap("MenuBtn");
+            Assert.True(_Game.WaitFor("GSInputOptionsMenu"));
+            foreach (var button in new[] { "FreeCreditButton", "TwitterButton", "FacebookButton" })
+            {
+                long bank = _Game.Bank;
+                _Game.Tap(button);
+                _Game.Wait(1);
+                Assert.Equal(bank + 500, _Game.Bank);
+                if (_Game.Buttons.Contains(button))
+                {
+                    _Game.Tap(button);
+                    _Game.Wait(1);
+                }
+                Assert.Equal(bank + 500, _Game.Bank);
+            }
+            Assert.Contains(_Game.Texts("TextPrinter"), t => t.StartsWith("Next free credit in 03:59:"));
+            _Game.Tap("OptionsBackButton");
+            Assert.True(_Game.WaitFor("GSIdle"));
+
+            long before = _Game.Bank;
+            PalGateway.ActivePal.ReportAppRated();
+            Assert.Equal(before + 500, _Game.Bank);
+        }
+
+        [Fact]
+        public void AnInterruptedWinIsPaidOnceAtTheNextStart()
+        {
+            foreach (object lost in new object[] { 0, 150L })
+            {
+                DataManager.SetGameValue("LostCredit", lost);
+                long bank = _Game.Bank;
+                GameStateService.StartState(GSInitialStart.Instance);
+                if (lost is long)
+                {
+                    Assert.Contains("InteruptMessageBox", _Game.Buttons);
+                    Assert.DoesNotContain("PlayBtn", _Game.Buttons);
+                    _Game.Tap("InteruptMessageBox");
+                }
+                Assert.True(_Game.WaitFor("GSIdle"));
+                Assert.Equal(bank + (lost is long l ? l : 0), _Game.Bank);
+                Assert.Equal(0, DataManager.GetGameValue("LostCredit"));
+            }
+            _Game.PlayRound();
+        }
+
+        [Fact]
+        public void LifetimeStatsAreSavedAndReadBack()
+        {
+            if (CoreGame.GameController.CurrentRoundModel == null)
+            {
+                _Game.PlayRound();
+            }
+            var tracker = new StatsTracker();
+            long games = tracker.GetGamesCount();
+            tracker.UpdateStats();
+            Assert.Equal(games + 1, new StatsTracker().GetGamesCount());
+        }
+    }
+}
