@@ -100,12 +100,7 @@ namespace Cops.Tests
         [Fact]
         public void ARoundModelWalksItsBoardRounds()
         {
-            var stake = CoreGame.GameController.StakeController.Stakes[2];
-            SpinModel spin;
-            do
-            {
-                spin = SpinFactory.BuildSpinModel(CoreGame.GameController.GameFactory, stake, false);
-            } while (!spin.BoardTriggered);
+            var spin = GameFixture.SpinWhere(s => s.BoardTriggered);
             var round = new GameRoundModel { CurrentSpin = spin };
             Assert.Equal(spin.BoardData.BoardInformation.RewardLocations, round.GetBoardRewards());
             foreach (var expected in spin.BoardData.Rounds)

@@ -42,12 +42,7 @@ namespace Cops.Tests
         [Fact]
         public void InFreeSpinsTheRoundFollowsTheFreeSpinAndKeepsTheBaseWin()
         {
-            var stake = CoreGame.GameController.StakeController.Stakes[2];
-            SpinModel spin;
-            do
-            {
-                spin = SpinFactory.BuildSpinModel(CoreGame.GameController.GameFactory, stake, false);
-            } while (!spin.FreeSpinsTriggered);
+            var spin = GameFixture.SpinWhere(s => s.FreeSpinsTriggered);
             var round = new GameRoundModel { CurrentSpin = spin };
             round.MoveToFreeSpins(true);
             for (int i = 0; i < spin.FreeSpinsData.Spins.Count; i++)

@@ -32,12 +32,7 @@ namespace Cops.Tests
         [Fact]
         public void SwagBagsOnReelsTwoToFourWinAPot()
         {
-            var stake = CoreGame.GameController.StakeController.Stakes[2];
-            SpinModel spin;
-            do
-            {
-                spin = SpinFactory.BuildSpinModel(CoreGame.GameController.GameFactory, stake, false);
-            } while (!spin.Window.Skip(1).Take(3).All(reel => reel.Contains('G')));
+            var spin = GameFixture.SpinWhere(s => s.Window.Skip(1).Take(3).All(reel => reel.Contains('G')));
             Assert.True(spin.ProgressiveTriggered);
             Currency others = (spin.BoardData?.TotalWon ?? 0) + (spin.FreeSpinsData?.TotalWon ?? 0);
             Assert.Equal(spin.LineWinTotal + spin.ProgressiveData.TotalWon + others, spin.PreGambleWin);
