@@ -88,7 +88,9 @@ namespace FarseerPhysics.Dynamics
         public object UserData { get; set; }
         public Category CollisionCategories { get; set; } = Category.Cat1;
         public Category CollidesWith { get; set; } = Category.All;
+#pragma warning disable CS0067 // no collisions are solved here, so the event is never raised
         public event OnCollisionEventHandler OnCollision;
+#pragma warning restore CS0067
     }
 
     public class World

@@ -11,14 +11,13 @@ using OpenTK;
 
 namespace Kraken.Core.GameLogic
 {
-    public abstract class GameObject : Kraken.Core.Object, IAlphable, IScalable, ITranslatable, IOffsetable, IColourable, INameable
+    public abstract class GameObject : Kraken.Core.Object, IScalable, ITranslatable, IOffsetable, IColourable, INameable
     {
         protected List<Sprite> _ObjectsSprites = new List<Sprite>();
 
         private Vector2 _Offset;
         private bool _Visible = true;
         private int _Z;
-        private float _Alpha = 1f;
         private float _ScaleX = 1f;
         private float _ScaleY = 1f;
 
@@ -86,12 +85,6 @@ namespace Kraken.Core.GameLogic
         public virtual void SetZ(int newZ)
         {
             Z = newZ;
-        }
-
-        public virtual float Alpha
-        {
-            get { return _Alpha; }
-            set { _Alpha = value; }
         }
 
         public virtual Colour Colour { get; set; } = Colour.White;

@@ -239,7 +239,7 @@ namespace Kraken.Core.GameLogic.Reels
         }
     }
 
-    public class ReelSet : GameObject
+    public class ReelSet : GameObject, IAlphable
     {
         /// <summary>Where the first reel sits and how far apart the reels are.</summary>
         private static readonly Vector2 _FirstReel = new Vector2(300, 160);
@@ -256,6 +256,8 @@ namespace Kraken.Core.GameLogic.Reels
         {
             Name = node?.Name ?? GetType().Name;
         }
+
+        public float Alpha { get; set; } = 1f;
 
         public Dictionary<char, Symbol> GetSymbolDefinitions => _SymbolDefinitions;
 

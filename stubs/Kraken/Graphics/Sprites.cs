@@ -5,12 +5,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Kraken.Core.Assets;
 using Kraken.Core.GameLogic;
+using Kraken.Core.Interfaces;
 using Kraken.Core.Layout;
 using OpenTK;
 
 namespace Kraken.Core.Graphics.Sprites
 {
-    public class Sprite : GameObject
+    public class Sprite : GameObject, IAlphable
     {
         public enum HorizontalAlignment { Left, LEFT = Left, Center, Centre = Center, CENTER = Center, CENTRE = Center, Middle = Center, Right, RIGHT = Right }
 
@@ -42,6 +43,8 @@ namespace Kraken.Core.Graphics.Sprites
         {
             base.Visible = visible;
         }
+
+        public virtual float Alpha { get; set; } = 1f;
 
         public Texture Texture
         {

@@ -8,6 +8,7 @@ using Kraken.Core.Assets;
 using Kraken.Core.Audio;
 using Kraken.Core.Events;
 using Kraken.Core.GameLogic;
+using Kraken.Core.Interfaces;
 using Kraken.Core.Graphics.Sprites;
 using Kraken.Core.Layout;
 using Kraken.Core.Platform;
@@ -82,7 +83,7 @@ namespace Kraken.Core.Input
         }
     }
 
-    public class Button : GameObject, IInputListener
+    public class Button : GameObject, IInputListener, IAlphable
     {
         public enum ButtonState
         {
@@ -123,6 +124,8 @@ namespace Kraken.Core.Input
         public Button(ParsedPackage package) : this(0, new Sprite(TextureManager.GetTexture(package?.Name)), uniqueName: package?.Name) { }
 
         public ButtonState State { get; set; }
+
+        public float Alpha { get; set; } = 1f;
 
         /// <summary>Shown as usable: normal or switched on.</summary>
         public bool Lit => State == ButtonState.Normal || State == ButtonState.On;

@@ -175,7 +175,7 @@ namespace Kraken.Core.Layout
         public bool IsMoving() => false;
     }
 
-    public class Scene : GameObject
+    public class Scene : GameObject, IAlphable
     {
         /// <summary>How many items a numbered series in a scene holds.</summary>
         internal const int SERIES_LENGTH = 5;
@@ -184,6 +184,8 @@ namespace Kraken.Core.Layout
 
         protected Dictionary<string, Kraken.Core.Object> _SceneDescriptorGameObjectReference = new Dictionary<string, Kraken.Core.Object>();
         private readonly List<Kraken.Core.Object> _SceneObjects = new List<Kraken.Core.Object>();
+
+        public virtual float Alpha { get; set; } = 1f;
 
         public Scene(string xmlReferenceName) : base(true, false)
         {
