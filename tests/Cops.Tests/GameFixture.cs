@@ -79,11 +79,7 @@ namespace Cops.Tests
 
         public List<string> Buttons => View.GetTouchTargets().Select(t => t.Name).ToList();
 
-        public string Text(string name)
-        {
-            var line = View.DescribeFrame().FirstOrDefault(l => l.StartsWith("text " + name + ": "));
-            return line?.Substring(("text " + name + ": ").Length);
-        }
+        public string Text(string name) => Texts(name).FirstOrDefault();
 
         public List<string> Texts(string name)
         {

@@ -120,8 +120,7 @@ namespace Kraken.Core.GameLogic.Gambles
             Currency part = (long)Staked / 2;
             _Saved += part;
             Staked -= part;
-            GambleTo = Math.Max((long)MinGambleTo, Math.Min((long)MaxGambleTo, (long)GambleTo));
-            Refresh();
+            SetGambleTo(GambleTo);
         }
 
         internal void SpinResult(bool win)
