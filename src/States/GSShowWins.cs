@@ -50,6 +50,9 @@ namespace Game.Core.GameClasses.States
 				if (totalWinnings > bet * 50)
 					SocialManager.IncrementAchievementProgress(Achievements.FiftyTimesBet, 1);
 
+				if (totalWinnings > bet * 10)
+					SocialManager.IncrementAchievementProgress(Achievements.TenTimesBet, 1);
+
 				if (totalWinnings > bet * 20)
 					SocialManager.IncrementAchievementProgress(Achievements.TwentyTimesBet, 1);
 

@@ -29,10 +29,13 @@ namespace Cops.Tests
         }
 
         [Fact]
-        public void WinningAndLosingRoundsKeepTheirStreaks()
+        public void WinningAndLosingRoundsKeepTheirStreaksAndBigWinsCount()
         {
             _Game.SetStake(100);
+            double tenTimes = Achievements.TenTimesBet.Progress;
             Play(ForcerController.ForceType.FORCE_BIG_WIN);
+            long lineWins = (long)CoreGame.GameController.CurrentRoundModel.CurrentSpin.LineWinTotal;
+            Assert.Equal(tenTimes + (lineWins > 1000 ? 1 : 0), Achievements.TenTimesBet.Progress);
             double wins = Achievements.FiveConsecWin.Progress;
             Play(ForcerController.ForceType.FORCE_BIG_WIN);
             Assert.Equal(wins + 1, Achievements.FiveConsecWin.Progress);

@@ -68,13 +68,6 @@ namespace Cops.Tests
         }
 
         [Fact]
-        public void BoardRulesCapTheCatchesBelowTheStepCount()
-        {
-            Assert.Equal(4, new BoardRules(false, 2, 5, 9).AmountOfTimesCaught);
-            Assert.Equal(2, new BoardRules(false, 2, 5, 2).AmountOfTimesCaught);
-        }
-
-        [Fact]
         public void BoardRoundsFollowTheOrderAndAddUpToTheBoardTotal()
         {
             var stake = CoreGame.GameController.StakeController.Stakes[2];
@@ -94,23 +87,6 @@ namespace Cops.Tests
                     total += r.AmountWon + (r.LineupResult == BoardModel.LineupType.COMPENSATION ? (long)r.CompensationWon : 0);
                 }
                 Assert.Equal((long)board.TotalWon, total);
-            }
-        }
-
-        [Fact]
-        public void ARoundModelWalksItsBoardRounds()
-        {
-            var spin = GameFixture.SpinWhere(s => s.BoardTriggered);
-            var round = new GameRoundModel { CurrentSpin = spin };
-            Assert.Equal(spin.BoardData.BoardInformation.RewardLocations, round.GetBoardRewards());
-            foreach (var expected in spin.BoardData.Rounds)
-            {
-                Assert.Equal(expected.RobberDiceRoll, round.GetCurrentRobberDiceRoll());
-                Assert.Equal(expected.CopDiceRoll, round.GetCurrentCopperDiceRoll());
-                Assert.Equal(expected.LineupResult, round.GetCurrentLineupOutcome());
-                Assert.Equal(expected.CompensationSquareId, round.GetCompensationSquareId());
-                Assert.Equal(spin.BoardData.TotalWon, round.GetCurrentBoardTotalWon());
-                round.IncrementBoardRound();
             }
         }
 

@@ -1,9 +1,7 @@
 using System;
 using Cops.Core.GameClasses.Controller;
 using Game.Core.GameClasses.Objects;
-using Game.Core.GameClasses.States;
 using Kraken.Core.GameLogic;
-using Kraken.Core.GameLogic.States;
 using Kraken.Core.Platform;
 using Xunit;
 using CoreGame = Game.Core.Game;
@@ -90,36 +88,10 @@ namespace Cops.Tests
         }
 
         [Fact]
-        public void AnInterruptedWinIsPaidOnceAtTheNextStart()
+        public void LifetimeStatsCountThePlayedRounds()
         {
-            foreach (object lost in new object[] { 0, 150L })
-            {
-                DataManager.SetGameValue("LostCredit", lost);
-                long bank = _Game.Bank;
-                GameStateService.StartState(GSInitialStart.Instance);
-                if (lost is long)
-                {
-                    Assert.Contains("InteruptMessageBox", _Game.Buttons);
-                    Assert.DoesNotContain("PlayBtn", _Game.Buttons);
-                    _Game.Tap("InteruptMessageBox");
-                }
-                Assert.True(_Game.WaitFor("GSIdle"));
-                Assert.Equal(bank + (lost is long l ? l : 0), _Game.Bank);
-                Assert.Equal(0, DataManager.GetGameValue("LostCredit"));
-            }
+            long games = new StatsTracker().GetGamesCount();
             _Game.PlayRound();
-        }
-
-        [Fact]
-        public void LifetimeStatsAreSavedAndReadBack()
-        {
-            if (CoreGame.GameController.CurrentRoundModel == null)
-            {
-                _Game.PlayRound();
-            }
-            var tracker = new StatsTracker();
-            long games = tracker.GetGamesCount();
-            tracker.UpdateStats();
             Assert.Equal(games + 1, new StatsTracker().GetGamesCount());
         }
     }

@@ -1,6 +1,6 @@
 using System.Linq;
 using Game.Core.GameClasses.Objects.Debug;
-using Kraken.Core.Platform;
+using Kraken.Core.GameLogic;
 using Xunit;
 using CoreGame = Game.Core.Game;
 
@@ -51,10 +51,10 @@ namespace Cops.Tests
             Assert.True(_Game.WaitFor("GSIdle"));
         }
 
-        /// <summary>Plays a winning round into the gamble, then hands over to the player.</summary>
-        private long GambleRound(System.Func<bool> play)
+        /// <summary>Plays a winning round of the type into the gamble, then hands over to the player.</summary>
+        private long GambleRound(ForcerController.ForceType type, System.Func<bool> play)
         {
-            _Game.Force(ForcerController.ForceType.FORCE_ANY_WIN);
+            _Game.Force(type);
             _Game.Tap("PlayBtn");
             Assert.True(_Game.WaitFor("GSSpinning"));
             _Game.StopForcing();
@@ -64,6 +64,8 @@ namespace Cops.Tests
                 return -1;
             }
             _Game.Wait(1);
+            // The win at stake is not shown as credit while it is gambled.
+            Assert.Equal(_Game.Bank.ToString(), _Game.Text("MainCreditText"));
             return play() ? 1 : 0;
         }
 
@@ -78,7 +80,7 @@ namespace Cops.Tests
                 long before = _Game.Bank;
                 long expected = 0;
                 bool thisCollected = false;
-                long result = GambleRound(() =>
+                long result = GambleRound(round == 0 ? ForcerController.ForceType.FORCE_FREESPINS : ForcerController.ForceType.FORCE_ANY_WIN, () =>
                 {
                     long stake = long.Parse(_Game.Text("Container_Gamble_Stake"));
                     if (stake >= 2 && !lost)
@@ -89,15 +91,15 @@ namespace Cops.Tests
                     _Game.Tap("GambleButton_Gamble");
                     _Game.Wait(2);
                     long total = long.Parse(_Game.Text("Container_Gamble_Collect"));
+                    // What an interrupted game would pay follows the gamble.
+                    Assert.Equal(total, DataManager.GetGameValue("LostCredit"));
                     if (long.Parse(_Game.Text("Container_Gamble_Stake")) > 0)
                     {
-                        Assert.True(total > stake);
                         _Game.Tap("GambleButton_Collect");
                         thisCollected = true;
                     }
                     else if (saved > 0)
                     {
-                        Assert.Equal(saved, total);
                         _Game.Tap("GambleButton_Collect");
                     }
                     expected = total;

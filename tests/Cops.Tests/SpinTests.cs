@@ -171,6 +171,23 @@ namespace Cops.Tests
         }
 
         [Fact]
+        public void BelowTheLowestStakePlayIsGoneAndCreditIsOffered()
+        {
+            _Game.SetStake(25);
+            long bank = _Game.Bank;
+            PalGateway.ActivePal.NormalBankStake(bank - 25);
+            _Game.Force(Game.Core.GameClasses.Objects.Debug.ForcerController.ForceType.FORCE_LOSE);
+            _Game.PlayRound();
+            _Game.StopForcing();
+            Assert.DoesNotContain("PlayBtn", _Game.Buttons);
+            Assert.DoesNotContain("AutoplayBtn", _Game.Buttons);
+            Assert.Contains("Get Credit!", _Game.Texts("TextPrinter"));
+            PalGateway.ActivePal.NormalBankWin(bank - 25);
+            _Game.Wait(1);
+            Assert.Contains("PlayBtn", _Game.Buttons);
+        }
+
+        [Fact]
         public void AutoplayPlaysRoundsUntilSwitchedOff()
         {
             _Game.SetStake(25);

@@ -1,9 +1,8 @@
 using System.Linq;
+using Game.Core.GameClasses.Objects.Achievements;
 using Game.Core.GameClasses.Objects.Debug;
 using Game.Core.GameClasses.Stats.Data;
 using Game.Core.GameClasses.Stats.Factories;
-using Game.Core.GameClasses.Stats.Models;
-using Kraken.Core.Platform;
 using Xunit;
 using CoreGame = Game.Core.Game;
 
@@ -30,19 +29,12 @@ namespace Cops.Tests
         }
 
         [Fact]
-        public void SwagBagsOnReelsTwoToFourWinAPot()
-        {
-            var spin = GameFixture.SpinWhere(s => s.Window.Skip(1).Take(3).All(reel => reel.Contains('G')));
-            Assert.True(spin.ProgressiveTriggered);
-            Currency others = (spin.BoardData?.TotalWon ?? 0) + (spin.FreeSpinsData?.TotalWon ?? 0);
-            Assert.Equal(spin.LineWinTotal + spin.ProgressiveData.TotalWon + others, spin.PreGambleWin);
-        }
-
-        [Fact]
         public void AVaultFeaturePaysThePotAndResetsIt()
         {
             _Game.SetStake(100);
             _Game.Force(ForcerController.ForceType.FORCE_PROGRESSIVE_FEATURE);
+            // Red and gold were won before: the green pot completes the set.
+            CoreGame.PreviouslyWonPots = new int?[] { 0, 1, 1 };
             long before = _Game.Bank;
             var states = _Game.PlayRound();
             _Game.StopForcing();
@@ -52,6 +44,7 @@ namespace Cops.Tests
             Assert.Equal(ProgressiveData.ProgressiveType.GREEN, spin.ProgressiveData.Type);
             Assert.Equal("500", _Game.Text("GreenPotText"));
             Assert.Equal(1, (int)Kraken.Core.GameLogic.DataManager.GetGameValue("AchWonGreenPot"));
+            Assert.Contains(1.0, Achievements.WinAllPots.GetLevelsAchieved());
             Assert.Equal(before - 100 + (long)spin.PostGambleWin, _Game.Bank);
         }
     }

@@ -67,7 +67,7 @@ namespace Game.Core.GameClasses.Objects.Achievements
         static public Achievement HundredTimesBet = new Achievement("uk.co.fenveren.copsnrobbers.achievement.15", "GOOGLE_PLAY_ACHIEVEMENT_ID_15", "Go for the Century", new[] { 1.0 }, description: "Win 100x your bet");
         static public Achievement FiveHundredTimesBet = new Achievement("uk.co.fenveren.copsnrobbers.achievement.16", "GOOGLE_PLAY_ACHIEVEMENT_ID_16", "The Big Score", new[] { 1.0 }, description: "Win 500x your bet");
         static public Achievement GoldPot = new Achievement("uk.co.fenveren.copsnrobbers.achievement.17", "GOOGLE_PLAY_ACHIEVEMENT_ID_17", "At the End of the Rainbow", new[] { 1.0 }, description: "Win Gold pot");
-        static public Achievement WinAllPots = new Achievement("uk.co.fenveren.copsnrobbers.achievement.18", "GOOGLE_PLAY_ACHIEVEMENT_ID_18", "Safecracker", new[] { 3.0 }, description: "Win all 3 pots");
+        static public Achievement WinAllPots = new Achievement("uk.co.fenveren.copsnrobbers.achievement.18", "GOOGLE_PLAY_ACHIEVEMENT_ID_18", "Safecracker", new[] { 1.0 }, description: "Win all 3 pots");
         static public Achievement FiveVaults = new Achievement("uk.co.fenveren.copsnrobbers.achievement.19", "GOOGLE_PLAY_ACHIEVEMENT_ID_19", "Big Spinner", new[] { 1.0 }, description: "5 x scatter safe win");
         static public Achievement FiveCnR = new Achievement("uk.co.fenveren.copsnrobbers.achievement.20", "GOOGLE_PLAY_ACHIEVEMENT_ID_20", "The Big Job", new[] { 1.0 }, description: "5 x scatter C'n'R win");
         static public Achievement AllTheWins = new Achievement("uk.co.fenveren.copsnrobbers.achievement.21", "GOOGLE_PLAY_ACHIEVEMENT_ID_21", "The Collector", new[] { 1.0 }, description: "All wins on award card");

@@ -81,7 +81,8 @@ namespace Game.Core.GameClasses.States.Freespins
 			// wait till the background changes
 			new TimedCallback(TimeSpan.FromSeconds(time*1.1), () =>
 			{
-				if (Game.GameController.CurrentRoundModel.PreGambleWin > 0)
+				// With the gamble on, the total stays in the win field to be gambled.
+				if (Game.GameController.CurrentRoundModel.PreGambleWin > 0 && !Game.GameController.GambleActive)
 				{
 					AudioManager.PlayAudio("BoardReward");
 					AnimationController.AddAlphaAction(Game.MainScene.WinningsCurrencyField.CurrencyText, 1.0f, 0.8f, 0.1f, 0.6f, 1.0f, FlashingColourAction.FlashingType.NegAlphaOnly, () =>
@@ -112,7 +113,7 @@ namespace Game.Core.GameClasses.States.Freespins
 				}
 				else
 				{
-					// With no winnings there is nothing to pay, so the state can end right away.
+					// With nothing to pay now, the state can end right away.
 					_ReadyToEnd = true;
 				}
 			});

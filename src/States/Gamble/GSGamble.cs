@@ -7,6 +7,7 @@ using Kraken.Core.Audio;
 using Kraken.Core.Graphics;
 using Kraken.Core.Graphics.Animation;
 using Kraken.Core.Graphics.Animation.Actions;
+using Kraken.Core.GameLogic;
 using Kraken.Core.GameLogic.Gambles;
 using Kraken.Core.GameLogic.States;
 using Kraken.Core.Input;
@@ -161,6 +162,9 @@ namespace Game.Core.GameClasses.States.Gamble
 		public override void OnSpinComplete(bool wasWin, Currency totalGambleWinnings)
 		{
 			AudioManager.PlayAudio(wasWin ? "GambleWin" : "GambleLose");
+
+			// The gamble's result replaces the pending win, so an interrupted game pays this.
+			DataManager.SetGameValue("LostCredit", (long) totalGambleWinnings);
 
 			base.OnSpinComplete(wasWin, totalGambleWinnings);
 		}
