@@ -40,12 +40,10 @@ namespace Android.App
         }
 
         protected virtual void OnCreate(Android.OS.Bundle savedInstanceState) { }
-        protected virtual void OnResume() { }
         protected virtual void OnPause() { }
         protected virtual void OnDestroy() { }
 
         public void PerformCreate(Android.OS.Bundle savedInstanceState) => OnCreate(savedInstanceState);
-        public void PerformResume() => OnResume();
         public void PerformPause() => OnPause();
         public void PerformDestroy() => OnDestroy();
     }
@@ -74,12 +72,12 @@ namespace Java.IO
 
 namespace Android.Content.PM
 {
-    public enum LaunchMode { Multiple, SingleTop, SingleTask, SingleInstance }
+    public enum LaunchMode { SingleTask }
 
     [Flags]
-    public enum ConfigChanges { None = 0, Orientation = 0x80, KeyboardHidden = 0x20, ScreenSize = 0x400 }
+    public enum ConfigChanges { Orientation = 0x80, KeyboardHidden = 0x20, ScreenSize = 0x400 }
 
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1 }
+    public enum ScreenOrientation { Landscape }
 }
 
 namespace Android.OS

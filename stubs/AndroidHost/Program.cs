@@ -27,7 +27,6 @@ namespace AndroidHost
             var activity = new Cops.Android.MainActivity();
             activity.Attach(new WindowManager(new Display(1920, 1080)), args[0]);
             activity.PerformCreate(null);
-            activity.PerformResume();
             var view = KrakenActivity.GameView;
 
             string line;

@@ -19,7 +19,6 @@ namespace Microsoft.Xna.Framework
         public static Vector2 Zero => new Vector2(0, 0);
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.X + b.X, a.Y + b.Y);
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.X - b.X, a.Y - b.Y);
         public static Vector2 operator *(Vector2 a, float s) => new Vector2(a.X * s, a.Y * s);
 
         public static implicit operator Vector2(OpenTK.Vector2 v) => new Vector2(v.X, v.Y);
@@ -50,9 +49,9 @@ namespace FarseerPhysics.Dynamics
     using FarseerPhysics.Dynamics.Contacts;
 
     [Flags]
-    public enum Category { None = 0, Cat1 = 1, Cat2 = 2, All = int.MaxValue }
+    public enum Category { Cat1 = 1, Cat2 = 2, All = int.MaxValue }
 
-    public enum BodyType { Static, Kinematic, Dynamic }
+    public enum BodyType { Static, Dynamic }
 
     public delegate bool OnCollisionEventHandler(Fixture fixtureA, Fixture fixtureB, Contact contact);
 

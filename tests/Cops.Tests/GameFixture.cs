@@ -36,7 +36,6 @@ namespace Cops.Tests
             Activity = new Cops.Android.MainActivity();
             Activity.Attach(new WindowManager(new Display(1920, 1080)), DataDirectory);
             Activity.PerformCreate(null);
-            Activity.PerformResume();
             Wait(3);
         }
 

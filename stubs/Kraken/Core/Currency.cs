@@ -5,7 +5,7 @@ using System.Globalization;
 
 namespace Kraken.Core.Platform
 {
-    public struct Currency : IEquatable<Currency>, IComparable<Currency>
+    public struct Currency : IEquatable<Currency>
     {
         public enum SupportedRegion { NONE, EUR, USD, GBP }
 
@@ -23,7 +23,6 @@ namespace Kraken.Core.Platform
         public static Currency operator -(Currency a, Currency b) => new Currency(a._Value - b._Value);
         public static Currency operator -(Currency a) => new Currency(-a._Value);
         public static Currency operator *(Currency a, Currency b) => new Currency(a._Value * b._Value);
-        public static Currency operator /(Currency a, Currency b) => new Currency(a._Value / b._Value);
         public static bool operator ==(Currency a, Currency b) => a._Value == b._Value;
         public static bool operator !=(Currency a, Currency b) => a._Value != b._Value;
         public static bool operator <(Currency a, Currency b) => a._Value < b._Value;
@@ -34,7 +33,6 @@ namespace Kraken.Core.Platform
         public bool Equals(Currency other) => _Value == other._Value;
         public override bool Equals(object obj) => obj is Currency c && Equals(c);
         public override int GetHashCode() => _Value.GetHashCode();
-        public int CompareTo(Currency other) => _Value.CompareTo(other._Value);
 
         public override string ToString() => _Value.ToString(CultureInfo.InvariantCulture);
 
