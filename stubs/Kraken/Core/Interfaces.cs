@@ -8,7 +8,7 @@ namespace Kraken.Core.Interfaces
 
     public interface IScalable { float ScaleX { get; set; } float ScaleY { get; set; } }
 
-    public interface ITranslatable { Vector2 Position { get; set; } void Translate(Vector2 position); }
+    public interface ITranslatable { Vector2 Position { get; set; } }
 
     /// <summary>What the offset animations move (the stand-in's own name).</summary>
     public interface IOffsetable { Vector2 Offset { get; set; } }

@@ -13,8 +13,6 @@ namespace Kraken.Core.Events
         {
             Name = name;
         }
-
-        public override string ToString() => Name;
     }
 
     public static class EventsService

@@ -15,7 +15,7 @@ using OpenTK;
 
 namespace Kraken.Core.GameLogic.Gambles
 {
-    public enum ButtonType { Plus, Minus, Gamble, Save, Swap, Collect }
+    public enum ButtonType { Plus }
 
     public abstract class PieGambleScene : Scene
     {

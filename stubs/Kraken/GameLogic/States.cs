@@ -102,11 +102,6 @@ namespace Kraken.Core.GameLogic.States
                 StartState(next);
             }
         }
-
-        internal static void Reset()
-        {
-            CurrentState = null;
-        }
     }
 }
 

@@ -89,8 +89,6 @@ namespace Kraken.Core.Graphics.Animation.Actions
         {
             Cancel();
         }
-
-        protected static float Lerp(float from, float to, float progress) => from + (to - from) * progress;
     }
 
     public class TranslateAction : TAction

@@ -85,12 +85,6 @@ namespace Kraken.Core.Graphics
         {
             return _Windows[index];
         }
-
-        internal static void Reset()
-        {
-            _Requests.Clear();
-            _Windows.Clear();
-        }
     }
 }
 
@@ -110,8 +104,6 @@ namespace Kraken.Core.Assets
         {
             Name = name; Width = width; Height = height;
         }
-
-        public override string ToString() => Name;
     }
 
     public static class TextureManager

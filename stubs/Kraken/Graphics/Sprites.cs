@@ -142,8 +142,6 @@ namespace Kraken.Core.Graphics.Sprites
 
         public EndAnimBehaviour EndBehaviour { get; set; } = EndAnimBehaviour.Loop;
 
-        public int FrameCount => _FrameCount;
-
         public int CurrentFrame
         {
             get { return _CurrentFrame; }
@@ -245,7 +243,7 @@ namespace Kraken.Core.Graphics.Sprites
 
     public class TextPrinter : Sprite
     {
-        public enum TextAlignment { Left, Center, Centered = Center, Right }
+        public enum TextAlignment { Center, Centered = Center }
 
         /// <summary>The width one character takes at scale 1.</summary>
         private const float CHARACTER_WIDTH = 40f;

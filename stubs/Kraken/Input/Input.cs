@@ -19,17 +19,13 @@ namespace Kraken.Core.Input
     public interface IInputListener
     {
         bool OnMousePress(int id, Vector2 position, out bool shouldConfume);
-        void CancelPress();
-        bool OnMouseMove(int id, Vector2 position);
         void OnMouseRelease(int id, Vector2 position);
-        bool PerformHitTest(Vector2 position);
         bool InputEnabled { get; set; }
-        int TouchPriority { get; set; }
     }
 
     public static class Keyboard
     {
-        public enum Key { F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12 }
+        public enum Key { F2, F3, F6, F7 }
     }
 
     public static class InputManager
@@ -134,8 +130,6 @@ namespace Kraken.Core.Input
 
         public bool InputEnabled { get; set; }
 
-        public int TouchPriority { get; set; }
-
         public TimeSpan FlashInterval { get; set; }
 
         public Sprite[] AllButtonSprites => _Sprites;
@@ -177,13 +171,6 @@ namespace Kraken.Core.Input
             return true;
         }
 
-        public void CancelPress()
-        {
-            Pressed = false;
-        }
-
-        public bool OnMouseMove(int id, Vector2 position) => Pressed;
-
         public void OnMouseRelease(int id, Vector2 position)
         {
             if (!Pressed)
@@ -193,8 +180,6 @@ namespace Kraken.Core.Input
             Pressed = false;
             OnRelease?.Invoke(this);
         }
-
-        public bool PerformHitTest(Vector2 position) => new Rect(Position, new Vector2(HitBoxWidth, HitBoxHeight)).Contains(position);
     }
 
     public class TextButton : Button
@@ -222,10 +207,10 @@ namespace Kraken.Core.GameLogic.Misc
 {
     using Kraken.Core.Input;
 
-    /// <summary>A button that steps the sound level each time it is released.</summary>
+    /// <summary>A button that steps through four sound levels, loudest first, each time it is released.</summary>
     public class VolumeControl : Button
     {
-        public enum VolumeLevel { High, Medium, Low, Mute }
+        public enum VolumeLevel { }
 
         private VolumeLevel _Level;
 

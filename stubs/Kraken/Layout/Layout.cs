@@ -82,11 +82,6 @@ namespace Kraken.Core.Layout
 
         public float X => Position.X;
         public float Y => Position.Y;
-
-        public void Translate(Vector2 position)
-        {
-            Position += position;
-        }
     }
 
     public class Container : Kraken.Core.Object, ITranslatable, IOffsetable
@@ -143,11 +138,6 @@ namespace Kraken.Core.Layout
         public float Y => Position.Y;
 
         public Vector2 GetPosition(bool absolute) => absolute ? Position : Offset;
-
-        public void Translate(Vector2 position)
-        {
-            Position += position;
-        }
     }
 
     /// <summary>A list of containers laid out in rows and columns under an anchor.</summary>

@@ -201,7 +201,7 @@ namespace Kraken.Core.ErrorManagement
 {
     public static class Logger
     {
-        public enum LogType { INFO, WARNING, ERROR }
+        public enum LogType { WARNING, ERROR }
 
         public static void Log(LogType type, string message)
         {
