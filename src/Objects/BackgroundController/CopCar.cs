@@ -47,9 +47,8 @@ namespace Game.Core.GameClasses.Objects.BackgroundController
 				}
 				if (_HeadLight != null)
 				{
-					// The headlight sits 33 units to the side of the body's offset. Which side
-					// depends on _Left, which is only ever read here, so with its default of false
-					// it is always 33 to the left.
+					// The headlight sits 33 units to the side of the body's offset: to the right
+					// when Move sends the car left (_Left), otherwise to the left.
 					_HeadLight.Offset = value + (_Left ? new Vector2(33f, 0f) : new Vector2(-33f, 0f));
 				}
 			}
@@ -158,9 +157,6 @@ namespace Game.Core.GameClasses.Objects.BackgroundController
 		}
 
 		/// <summary>
-		/// Only the body texture switches for free spins; the lights keep their artwork.
-		/// </summary>
-		/// <summary>
 		/// Drives across the background: from the right edge to the left when left is true, otherwise
 		/// from the left edge to the right, taking time seconds, then removes itself.
 		/// </summary>
@@ -174,6 +170,9 @@ namespace Game.Core.GameClasses.Objects.BackgroundController
 			AnimationController.AddTranslatableOffsetAction(this, Offset, left ? offLeft : offRight, time, TAction.AnimType.LINEAR, TAction.AnimType.LINEAR, Dispose);
 		}
 
+		/// <summary>
+		/// Only the body texture switches for free spins; the lights keep their artwork.
+		/// </summary>
 		protected override void UpdateTextures(bool freespins)
 		{
 			string arg = (freespins ? "_FS" : "");

@@ -34,8 +34,8 @@ namespace Game.Core.GameClasses.Objects.BackgroundController
                 base.Offset = value;
                 if (_HeadLight != null)
                 {
-                    // The headlight sits 33 units to the side of the body's offset. _Left is never
-                    // set here, so it is always on the left.
+                    // The headlight sits 33 units to the side of the body's offset: to the right
+                    // when Move sends the van left (_Left), otherwise to the left.
                     _HeadLight.Offset = value + (_Left ? new Vector2(33f, 0f) : new Vector2(-33f, 0f));
                 }
             }
