@@ -23,6 +23,7 @@ namespace Kraken.Core.Platform
     {
         private const long STARTING_CREDIT = 5000;
         private const string BANK_KEY = "PalCreditBank";
+        private const string RATED_KEY = "PalAppRated";
 
         private long _Bank;
         private long _PendingWin;
@@ -90,9 +91,14 @@ namespace Kraken.Core.Platform
 
         public void SetAppRateInfo(int minimumLaunches, string title, string message) { }
 
-        /// <summary>The store reports that the player rated the app.</summary>
+        /// <summary>The store reports that the player rated the app; it takes one rating per player.</summary>
         public void ReportAppRated()
         {
+            if ((bool?)DataManager.GetGameValue(RATED_KEY) == true)
+            {
+                return;
+            }
+            DataManager.SetGameValue(RATED_KEY, true);
             EventsService.TriggerEvent(Kraken.Core.Events.Defined.Pal.OnAppRate);
         }
 
