@@ -17,22 +17,14 @@ namespace Cops.Tests
         private static string[] CreditAndPots(string[] look) => look.Where(l => l.StartsWith("text ") && (l.Contains("CreditText: ") || l.Contains("PotText: "))).ToArray();
 
         [Fact]
-        public void TheStartCommandComesUpInIdle()
-        {
-            var look = HostProcess.Run(NewFolder(), "wait 3", "look").SkipWhile(l => !l.StartsWith("state: GSIdle")).ToList();
-            Assert.Contains("text MainCreditText: 5000", look);
-            Assert.Contains("text StakeText: 25", look);
-            Assert.Contains(look, l => l.EndsWith(" PlayBtn"));
-            Assert.Contains(look, l => l.EndsWith(" AutoplayBtn"));
-            Assert.DoesNotContain(look, l => l.EndsWith(" StakeMinusBtn"));
-            Assert.DoesNotContain(look, l => l.EndsWith(" ForcerButton"));
-        }
-
-        [Fact]
-        public void ARestartKeepsTheCreditAndThePots()
+        public void TheStartCommandComesUpInIdleAndARestartKeepsTheCreditAndThePots()
         {
             string folder = NewFolder();
-            var fresh = CreditAndPots(LastLook(HostProcess.Run(folder, "wait 3", "look")));
+            var look = HostProcess.Run(folder, "wait 3", "look").SkipWhile(l => !l.StartsWith("state: GSIdle")).ToArray();
+            Assert.Contains("text MainCreditText: 5000", look);
+            Assert.Contains("text StakeText: 25", look);
+            Assert.True(HasButton(look, "PlayBtn") && HasButton(look, "AutoplayBtn"));
+            Assert.False(HasButton(look, "StakeMinusBtn") || HasButton(look, "ForcerButton"));
             string[] played = null;
             // A round at the top stake, again if it stopped in a feature waiting for the player.
             for (int run = 0; run < 5 && (played == null || played[0] != "state: GSIdle"); run++)
@@ -40,7 +32,7 @@ namespace Cops.Tests
                 played = LastLook(HostProcess.Run(folder, "wait 3", "tap InteruptMessageBox", "wait 10", "tap StakePlusBtn", "tap StakePlusBtn", "tap StakePlusBtn", "tap PlayBtn", "wait 20", "look"));
             }
             Assert.Equal("state: GSIdle", played[0]);
-            Assert.NotEqual(fresh, CreditAndPots(played));
+            Assert.NotEqual(CreditAndPots(look), CreditAndPots(played));
             Assert.Equal(CreditAndPots(played), CreditAndPots(LastLook(HostProcess.Run(folder, "wait 3", "look"))));
         }
 
