@@ -1,9 +1,12 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Game.Core.GameClasses.Objects.Debug;
 using Game.Core.GameClasses.Objects.Debug.Forcers;
 using Game.Core.GameClasses.Stats.Data;
 using Game.Core.GameClasses.Stats.Models;
+using Game.Core.GameClasses.States.Gamble;
+using Kraken.Core.Platform;
 using Xunit;
 using CoreGame = Game.Core.Game;
 using ForceType = Game.Core.GameClasses.Objects.Debug.ForcerController.ForceType;
@@ -95,6 +98,24 @@ namespace Cops.Tests
             _Game.PlayUntil(() => _Game.State == "GSIdle");
             Assert.Same(round, CoreGame.GameController.CurrentRoundModel);
             Assert.Equal(before - 50 + (long)round.PreGambleWin, _Game.Bank);
+        }
+
+        [Fact]
+        public void ThePreviousGameIsReplayedFromItsStartAndTheGambleWinForcerWinsEveryGamble()
+        {
+            _Game.Force(ForceType.FORCE_FREESPINS);
+            _Game.PlayRound();
+            var round = CoreGame.GameController.CurrentRoundModel;
+            _Game.Force(ForceType.FORCE_PREVIOUS_GAME);
+            var states = _Game.PlayRound();
+            var replayed = CoreGame.GameController.CurrentRoundModel;
+            var shouldWin = typeof(GSGamble).GetMethod("GetShouldWin", BindingFlags.NonPublic | BindingFlags.Instance);
+            _Game.Force(ForceType.FORCE_GAMBLE_WIN);
+            bool allWon = Enumerable.Range(0, 100).All(i => (bool)shouldWin.Invoke(CoreGame.GSGamble, new object[] { (Currency)1L, (Currency)100L }));
+            _Game.StopForcing();
+            Assert.Same(round, replayed);
+            Assert.Contains("GSFreespinEnd", states);
+            Assert.True(allWon);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Game.Core.GameClasses.Objects.Achievements;
+using Game.Core.GameClasses.Objects.Debug;
 using Game.Core.GameClasses.Scenes;
 using Kraken.Core.Assets;
 using Kraken.Core.Audio;
@@ -72,6 +73,11 @@ namespace Game.Core.GameClasses.States.Gamble
 
 		protected override bool GetShouldWin(Currency staked, Currency gambleTo)
 		{
+			// While the gamble win forcer is chosen, every gamble spin wins.
+			if (Game.ForcerController != null && Game.ForcerController.GetForcer().ForcerType == ForcerController.ForceType.FORCE_GAMBLE_WIN)
+			{
+				return true;
+			}
 			return Game.GameController.ShouldWinGamble(staked, gambleTo);
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Game.Core.GameClasses.Objects.Debug;
 using Game.Core.GameClasses.Stats.Data;
 using Game.Core.GameClasses.Stats.Factories;
 using Game.Core.GameClasses.Stats.Models;
@@ -68,8 +69,15 @@ namespace Game.Core.GameClasses.Stats.Controllers
             ProgressiveData.Save();
 
             // The whole round is decided here, before play; _InGame is set only once generation
-            // succeeds.
-            GenerateGameRound(forcing);
+            // succeeds. Forcing the previous game replays the last round from its start instead.
+            if (forcing && _CurrentRoundModel != null && Game.ForcerController.GetForcer().ForcerType == ForcerController.ForceType.FORCE_PREVIOUS_GAME)
+            {
+                _CurrentRoundModel.ResetProgress();
+            }
+            else
+            {
+                GenerateGameRound(forcing);
+            }
 
             _InGame = true;
 
