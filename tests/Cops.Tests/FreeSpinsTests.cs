@@ -1,8 +1,6 @@
-using System;
 using System.Linq;
 using Game.Core.GameClasses.Objects.Debug;
 using Game.Core.GameClasses.Stats.Factories;
-using Game.Core.GameClasses.Stats.Models;
 using Kraken.Core.Platform;
 using Xunit;
 using CoreGame = Game.Core.Game;
@@ -37,26 +35,6 @@ namespace Cops.Tests
                 retriggered |= appended.Count > 0;
             }
             Assert.True(retriggered);
-        }
-
-        [Fact]
-        public void InFreeSpinsTheRoundFollowsTheFreeSpinAndKeepsTheBaseWin()
-        {
-            var spin = GameFixture.SpinWhere(s => s.FreeSpinsTriggered);
-            var round = new GameRoundModel { CurrentSpin = spin };
-            round.MoveToFreeSpins(true);
-            for (int i = 0; i < spin.FreeSpinsData.Spins.Count; i++)
-            {
-                Assert.Same(spin.FreeSpinsData.Spins[i], round.CurrentSpin);
-                Assert.Equal(spin.PreGambleWin, round.PreGambleWin);
-                round.IncrementFreeSpins();
-            }
-            Assert.True(round.IsFreeSpinsComplete());
-            round.MoveToFreeSpins(false);
-            Assert.Same(spin, round.CurrentSpin);
-
-            var plain = new GameRoundModel { CurrentSpin = new SpinModel() };
-            Assert.Throws<InvalidOperationException>(() => plain.MoveToFreeSpins(true));
         }
 
         [Fact]

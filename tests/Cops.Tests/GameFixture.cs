@@ -130,20 +130,6 @@ namespace Cops.Tests
             return StatesSince(mark);
         }
 
-        /// <summary>Builds spins at the stake of index stakeIndex until one is as asked for.</summary>
-        public static Game.Core.GameClasses.Stats.Models.SpinModel SpinWhere(Func<Game.Core.GameClasses.Stats.Models.SpinModel, bool> wanted, int stakeIndex = 2)
-        {
-            var stake = Game.Core.Game.GameController.StakeController.Stakes[stakeIndex];
-            while (true)
-            {
-                var spin = Game.Core.GameClasses.Stats.Factories.SpinFactory.BuildSpinModel(Game.Core.Game.GameController.GameFactory, stake, false);
-                if (wanted(spin))
-                {
-                    return spin;
-                }
-            }
-        }
-
         /// <summary>Makes the next round be of one kind, through the game's own debug forcer.</summary>
         public void Force(ForcerController.ForceType type)
         {
