@@ -132,7 +132,7 @@ namespace Game.Core.GameClasses.Objects
 
             while(val >= 1 && value > 0)
             {
-                if((value/val) > 1 || value == 1)
+                if((value/val) > 1 || val == 1)
                 {
                     value -= (long)val;
                     new Coin(

@@ -131,7 +131,10 @@ namespace Game.Core.GameClasses.Objects
 
 		public FreeCreditButton(ParsedPackage package)
 			: base(package)
-		{ }
+		{
+			_FreecreditCounter = new TextPrinter(LayoutOrders.GetZValue("OptionsText"), "Graphics/Fonts/OutlinedFont") { ParentAnchor = ParentAnchor, Text = "Free Credit not available", Scale = 0.5f };
+			AddSprite(_FreecreditCounter);
+		}
 
 		private void OnButtonReleased(Button butt)
 		{

@@ -61,9 +61,9 @@ namespace Game.Core.GameClasses.Objects
 
 			foreach (var index in _SpriteIndexesToHide)
 			{
-				_AllObjects[index].Visible = !_InvertChoice;
+				_AllObjects[index].Visible = _InvertChoice;
 			}
-			_AllObjects [_IndexToShow].Visible = _InvertChoice;
+			_AllObjects [_IndexToShow].Visible = !_InvertChoice;
 		}
 	}
 }

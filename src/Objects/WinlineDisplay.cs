@@ -162,7 +162,7 @@ namespace Game.Core.GameClasses.Objects
 			_WinlineCallback?.CancelTimer();
 			_WinlineCallback = null;
 
-			if (_WinIter < _RoundWins.Count)
+			if (_RoundWins != null && _WinIter < _RoundWins.Count)
 			{
 				StopHighlightingWin(_RoundWins[_WinIter]);
 			}

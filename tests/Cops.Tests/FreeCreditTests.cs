@@ -1,8 +1,10 @@
 using System;
+using System.Linq;
 using Cops.Core.GameClasses.Controller;
 using Game.Core.GameClasses.Objects;
 using Kraken.Core.GameLogic;
 using Kraken.Core.Platform;
+using OpenTK;
 using Xunit;
 using CoreGame = Game.Core.Game;
 
@@ -85,6 +87,20 @@ namespace Cops.Tests
             long before = _Game.Bank;
             PalGateway.ActivePal.ReportAppRated();
             Assert.Equal(before + 500, _Game.Bank);
+        }
+
+        [Fact]
+        public void PaidCreditFallsAsCoinsWorthExactlyTheAmount()
+        {
+            foreach (long value in new long[] { 1, 1234 })
+            {
+                var before = Coin.GetListOfActiveCoins();
+                Cashbox.CreateCoins(value, new Vector2(960, 0), Vector2.Zero, Vector4.Zero, true);
+                var coins = Coin.GetListOfActiveCoins().Except(before).ToList();
+                Assert.Equal(value, coins.Sum(c => (long)c.Value));
+                coins.ForEach(c => c.Dispose(false));
+            }
+            CoreGame.MainScene.Cashbox.ResetTempCredit();
         }
 
         [Fact]

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Game.Core.GameClasses.Objects.CurrencyField;
 using Game.Core.GameClasses.Stats;
 using Game.Core.GameClasses.Stats.Controllers;
 using Game.Core.GameClasses.Stats.Data;
 using Game.Core.GameClasses.Stats.Factories;
 using Game.Core.GameClasses.Stats.Models;
+using Kraken.Core.Graphics.Sprites;
 using Kraken.Core.Platform;
 using Kraken.GameModel.WinHandler;
 using Kraken.GameModel.Wins;
@@ -40,6 +42,24 @@ namespace Cops.Tests
             Assert.Equal("GSSpinning", states[0]);
             Assert.Equal(before - 50 + (long)spin.PostGambleWin, _Game.Bank);
             Assert.Equal(spin.PreGambleWin, spin.PostGambleWin);
+        }
+
+        [Fact]
+        public void AMoneyFieldCountsEachChangeInTurnAndAResetEndsTheCount()
+        {
+            var field = new CurrencyField(new TextPrinter(0, "Graphics/Fonts/OutlinedFont"), TimeSpan.FromSeconds(1));
+            field.ChangeValueBy(100);
+            _Game.Wait(0.5);
+            field.ChangeValueBy(50);
+            _Game.Wait(2);
+            Assert.Equal("150", field.CurrencyText.Text);
+            Assert.Equal(150, field.CurrentTotal);
+            field.ChangeValueBy(30);
+            _Game.Wait(0.5);
+            field.Reset();
+            _Game.Wait(2);
+            Assert.Equal("0", field.CurrencyText.Text);
+            Assert.Equal(0, field.CurrentTotal);
         }
 
         [Fact]

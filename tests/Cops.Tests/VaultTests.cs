@@ -36,7 +36,14 @@ namespace Cops.Tests
             // Red and gold were won before: the green pot completes the set.
             CoreGame.PreviouslyWonPots = new int?[] { 0, 1, 1 };
             long before = _Game.Bank;
-            var states = _Game.PlayRound();
+            int mark = _Game.Mark();
+            _Game.Tap("PlayBtn");
+            _Game.PlayUntil(() => _Game.State == "GSVaultWaitInput");
+            _Game.Wait(0.5);
+            // One vault is lit at a time: the one that Start picks.
+            Assert.Single(CoreGame.VaultScene.VaultBars, b => b.Visible);
+            _Game.PlayUntil(() => _Game.State == "GSIdle" && _Game.StatesSince(mark).Contains("GSEndGame"));
+            var states = _Game.StatesSince(mark);
             _Game.StopForcing();
             var spin = CoreGame.GameController.CurrentRoundModel.CurrentSpin;
             Assert.Equal(new[] { "GSVaultShowOnReels", "GSSwitchToVaultScene", "Fader", "GSVaultStart", "GSVaultWaitInput", "GSVaultOpenVault",

@@ -141,7 +141,7 @@ namespace Game.Core.GameClasses.Objects.BackgroundController
 			}
 		}
 
-		public float Rotation
+		public override float Rotation
 		{
 			get
 			{
@@ -150,6 +150,7 @@ namespace Game.Core.GameClasses.Objects.BackgroundController
 			set
 			{
 				_Rotation = value;
+				base.Rotation = value;
 				if (_TopBladeAnimation != null)
 				{
 					_TopBladeAnimation.Rotation = value;

@@ -116,9 +116,9 @@ namespace Game.Core.GameClasses.Objects.BoardFeature
             // - 4 = 14 tiles.
             _BoardSquare = new BoardTile[width * 2 + height * 2 - 4];
             int index = 0;
-            // Starts one tile to the left so the first step of the top loop lands exactly on
-            // startingPosition.
-            Vector2 currentTilePosition = new Vector2(startingPosition.X - boardTileWidth, startingPosition.Y);
+            // Starts one tile and one gap to the left so the first step of the top loop lands
+            // exactly on startingPosition.
+            Vector2 currentTilePosition = new Vector2(startingPosition.X - boardTileWidth - gapBetween, startingPosition.Y);
             Vector2 tileSize = new Vector2(boardTileWidth, boardTileHeight);
             //Top
             for (; index < width; index++)

@@ -74,7 +74,8 @@ namespace Game.Core.GameClasses.Objects.CurrencyField
         /// <param name="finishAction">Action to be completed once finished </param>
         public void ChangeValueBy(long changeValueBy, bool skipAnimation = false, Action finishAction = null)
         {
-
+            // A count still running is finished first, so the new one starts from its total.
+            _TextUpdater?.Skip();
             Animating = true;
 
             TimeSpan animTime = skipAnimation ? TimeSpan.Zero : AnimationTime;
@@ -148,10 +149,12 @@ namespace Game.Core.GameClasses.Objects.CurrencyField
         }
 
         /// <summary>
-        /// Restores the display and totals to FakeValue without animating.
+        /// Finishes any running count, then restores the display and totals to FakeValue without
+        /// animating.
         /// </summary>
         internal void Reset()
         {
+            _TextUpdater?.Skip();
             CurrentTotal = FakeValue;
             CurrentHeldCurrency = (Currency)FakeValue;
             // Shows the raw number with no currency formatting.

@@ -269,6 +269,7 @@ namespace Game.Core.GameClasses.Objects.Debug
         public void NextForcer()
         {
             _Forcers[_CurrentForcer].Forcer.CancelForcer();
+            _Forcers[_CurrentForcer].Colour = Colour.Black;
             _CurrentForcer++;
 
             if (_CurrentForcer >= _Forcers.Count)
@@ -277,6 +278,7 @@ namespace Game.Core.GameClasses.Objects.Debug
             }
 
             _Forcers[_CurrentForcer].Forcer.OnForcerEnter();
+            _Forcers[_CurrentForcer].Colour = _ChosenColour;
             NumSkippedGames = 0;
         }
 
@@ -286,6 +288,7 @@ namespace Game.Core.GameClasses.Objects.Debug
         public void PrevForcer()
         {
             _Forcers[_CurrentForcer].Forcer.CancelForcer();
+            _Forcers[_CurrentForcer].Colour = Colour.Black;
             _CurrentForcer--;
 
             if (_CurrentForcer < 0)
@@ -294,6 +297,7 @@ namespace Game.Core.GameClasses.Objects.Debug
             }
 
             _Forcers[_CurrentForcer].Forcer.OnForcerEnter();
+            _Forcers[_CurrentForcer].Colour = _ChosenColour;
             NumSkippedGames = 0;
         }
 

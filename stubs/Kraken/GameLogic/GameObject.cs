@@ -109,7 +109,7 @@ namespace Kraken.Core.GameLogic
 
         public Vector2 ScaleOriginPercent { get; set; }
 
-        public float Rotation { get; set; }
+        public virtual float Rotation { get; set; }
 
         public Vector2 RotationOrigin { get; set; }
 

@@ -41,7 +41,7 @@ namespace Game.Core.GameClasses.Objects.Reels.Symbols
 			// Scaling is anchored at the left edge and vertical middle, so the pulse grows
 			// rightwards and evenly up and down.
 			_CurrentSprite.ScaleOriginPercent = new Vector2(0f, 0.5f);
-            HighlightActions = new List<TAction>();
+            HighlightActions = HighlightActions ?? new List<TAction>();
             this.Highlight();
         }
 
@@ -77,7 +77,7 @@ namespace Game.Core.GameClasses.Objects.Reels.Symbols
             _Highlighted = false;
             // Any chain step still pending is cancelled here, which stops the later steps from
             // being queued. The scale is then forced back to 1.
-            foreach (var action in HighlightActions)
+            foreach (var action in HighlightActions ?? new List<TAction>())
             {
                 if (action != null)
                 {

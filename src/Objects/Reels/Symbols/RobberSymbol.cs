@@ -180,6 +180,8 @@ namespace Game.Core.GameClasses.Objects.Reels.Symbols
 
 	    public override void Dispose()
 	    {
+            // Stops the bob loop first, so no pending step re-enters Animate on disposed parts.
+            StopAnimating();
             base.Dispose();
 			foreach (var robberPart in _RobberParts)
 			{

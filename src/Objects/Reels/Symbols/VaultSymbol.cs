@@ -94,7 +94,8 @@ namespace Game.Core.GameClasses.Objects.Reels.Symbols
         public override void UpdatePosition(Vector2 position, int z)
         {
             base.UpdatePosition(position, z);
-            // The overlays exist only after CreateVaultDetails, so each one is null-checked.
+            // The overlays and pick button exist only after CreateVaultDetails, so each one is
+            // null-checked.
             if (PickmeSprites != null)
             {
                 PickmeSprites.Position = (new Vector2(_CurrentSprite.Position.X, _CurrentSprite.Position.Y + (_CurrentSprite.Size.Y / 2)));
@@ -107,6 +108,10 @@ namespace Game.Core.GameClasses.Objects.Reels.Symbols
             if (FreespinsCount != null)
             {
                 FreespinsCount.Position = (new Vector2(_CurrentSprite.Position.X, _CurrentSprite.Position.Y + 70));
+            }
+            if (VaultButton != null)
+            {
+                VaultButton.Position = new Vector2(_CurrentSprite.Position.X - (_CurrentSprite.Size.X / 2), _CurrentSprite.Position.Y);
             }
             
         }

@@ -43,6 +43,9 @@ namespace Game.Core.GameClasses.Objects.Reels.Symbols
 
 		public void CreateWildData()
 		{
+			// A repeated highlight replaces the sprites of the one before.
+			_DogSprite?.Dispose();
+			_WildText?.Dispose();
 			_NiceDog = TextureManager.GetTexture(SYM_PATH + "SYM_WILD/SYM_WILD_BULLDOG.png");
 			_BarkDog = TextureManager.GetTexture(SYM_PATH + "SYM_WILD/SYM_WILD_BULLDOG_BARK.png");
 
@@ -148,8 +151,8 @@ namespace Game.Core.GameClasses.Objects.Reels.Symbols
 		{
 			//Make sure we cancel all highlights 
 			_Highlighted = false;
-			// Assumes HighlightStart ran at least once, since the list is only created there.
-			foreach (var action in _HighlightActions)
+			// The list only exists once HighlightStart has run.
+			foreach (var action in _HighlightActions ?? new List<TAction>())
 			{
 				if (action != null)
 				{
@@ -175,8 +178,8 @@ namespace Game.Core.GameClasses.Objects.Reels.Symbols
 		}
 
 		/// <summary>
-		/// The dog and label sprites are not copied; a copy only gets them when its own highlight
-		/// starts.
+		/// The dog and label sprites are not copied; a copy of a highlighted symbol starts its own
+		/// highlight to get them.
 		/// </summary>
 		public override Symbol Copy(Reel parentReel = null)
 		{
@@ -187,6 +190,7 @@ namespace Game.Core.GameClasses.Objects.Reels.Symbols
 				_Dimmed = this._Dimmed
 			};
 			symbol.SetHorizontalAlignment(this._CurrentSprite.HorizontalAlign);
+			if (_Highlighted) symbol.HighlightStart();
 			return symbol;
 		}
 

@@ -35,7 +35,7 @@ namespace Game.Core.GameClasses.States.Board.IDParade
                 suspect.Visible = false;
                 suspect.Alpha = 1;
             }
-            _HighlightDarkCharacters = new ObjectHighlighter(Game.BoardScene.DarkCharacters.OfType<GameObject>().ToArray(), TimeSpan.FromSeconds(0.1f), false);
+            _HighlightDarkCharacters = new ObjectHighlighter(Game.BoardScene.DarkCharacters.OfType<GameObject>().ToArray(), TimeSpan.FromSeconds(0.1f), true);
 
 
             // Transparent hit area over the line-up so a tap there stops it.
