@@ -475,8 +475,7 @@ namespace Game.Core.GameClasses.Scenes
         /// <summary>
         /// The displayed Cashbox credit is checked, not the bank. During autoplay, a single queued
         /// game or while coins are still falling, lack of credit is not final: active coins are
-        /// disposed, presumably crediting their value, and the bounds are re-checked. That path
-        /// always returns true.
+        /// disposed, presumably crediting their value, and the re-checked bounds give the answer.
         /// </summary>
         public Boolean CheckEnoughCredit()
         {
@@ -491,7 +490,7 @@ namespace Game.Core.GameClasses.Scenes
                         coin.Dispose();
                     }
 
-                    this.CheckStakeBounds ();
+                    enoughCredit = this.CheckStakeBounds ();
                 }
                 else
                 {
@@ -546,7 +545,7 @@ namespace Game.Core.GameClasses.Scenes
                             coin.Dispose();
                         }
 
-                        this.CheckStakeBounds();
+                        enoughcredit = this.CheckStakeBounds();
                         return enoughcredit;
                     }
                 }

@@ -149,7 +149,7 @@ namespace Game.Core.GameClasses.Scenes
 
         public override void Dispose()
         {
-            _ExtraKeypadButton.OnRelease -= KeypadPressed;
+            _ExtraKeypadButton?.OnRelease -= KeypadPressed;
 
             VaultCurrencyField?.Dispose();
 

@@ -21,8 +21,8 @@ namespace Game.Core.GameClasses.States
 			Game.StatePrinter.Text = StateName;
 			
             Game.Tracker.UpdateStats();
-            // Uses the pre-gamble win for the running total.
-            Game.CurrentTotalWon += Game.GameController.CurrentRoundModel.PreGambleWin;
+            // Uses the win after the gamble for the running total.
+            Game.CurrentTotalWon += Game.GameController.CurrentRoundModel.CurrentSpin.PostGambleWin;
 			SocialManager.SetLeaderboardProgress("LEADERBOARD_ID_PLACEHOLDER", "GAME_CENTER_LEADERBOARD_ID_PLACEHOLDER", Game.CurrentTotalWon);
 
             DataManager.SetGameValue("CurrentTotal", Game.CurrentTotalWon);

@@ -97,11 +97,11 @@ namespace Game.Core.GameClasses.States
 				Game.MainScene.OptionsButton.InputEnabled = true;
 			}
 
-			// Both hooks are removed again in OnExit; the credit hook may already be removed by
-			// OnStart, which _UnHookedCredit tracks.
+			// Both hooks are removed again in OnExit. The credit hook is left off when a game has
+			// already started above; otherwise OnStart removes it later. _UnHookedCredit tracks it.
 			EventsService.HookEvent(Cashbox.OnCoinChange, CheckStateEvent);
-			EventsService.HookEvent(Pal.OnCreditChange, CheckStateEvent);
-			_UnHookedCredit = false;
+			if (!_GameStarted) EventsService.HookEvent(Pal.OnCreditChange, CheckStateEvent);
+			_UnHookedCredit = _GameStarted;
 		}
 
 		private void CheckStateEvent(object data)
@@ -209,6 +209,7 @@ namespace Game.Core.GameClasses.States
 			Game.MainScene.StakeUpButton.Visible = false;
 			Game.MainScene.StakeDownButton.Visible = false;
 			_NoCreditMessage?.Dispose();
+			_NoCreditMessage = null;
 
 			EventsService.UnHookEvent(Cashbox.OnCoinChange, CheckStateEvent);
 			if (!_UnHookedCredit)

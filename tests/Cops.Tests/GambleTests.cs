@@ -78,6 +78,7 @@ namespace Cops.Tests
             for (int round = 0; round < 40 && !(collected && lost); round++)
             {
                 long before = _Game.Bank;
+                long totalWon = CoreGame.CurrentTotalWon;
                 long expected = 0;
                 bool thisCollected = false;
                 long result = GambleRound(round == 0 ? ForcerController.ForceType.FORCE_FREESPINS : ForcerController.ForceType.FORCE_ANY_WIN, () =>
@@ -111,6 +112,7 @@ namespace Cops.Tests
                 }
                 Assert.True(_Game.WaitFor("GSIdle"));
                 Assert.Equal(before - 100 + expected, _Game.Bank);
+                Assert.Equal(totalWon + expected, CoreGame.CurrentTotalWon);
                 Assert.Equal(expected, (long)CoreGame.GameController.CurrentRoundModel.CurrentSpin.PostGambleWin);
                 collected |= thisCollected;
                 lost |= !thisCollected;

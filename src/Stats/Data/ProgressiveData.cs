@@ -96,6 +96,10 @@ namespace Game.Core.GameClasses.Stats.Data
         /// </summary>
         public static void ResetPot(ProgressiveType type)
         {
+            if (!_Loaded)
+            {
+                InitialisePots();
+            }
             // An unknown type leaves -1 as both values and still fires the event and saves.
             long newValue = -1;
             long old = -1;

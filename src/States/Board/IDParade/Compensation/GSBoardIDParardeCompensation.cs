@@ -30,6 +30,7 @@ namespace Game.Core.GameClasses.States.Board.IDParade.Compensation
 			Game.StatePrinter.Text = StateName;
 			Game.BoardScene.ChuckleBert(true);
 			_EndState = false;
+			_Highlighting = false;
 			// The next state is set on entry but only taken once IsComplete returns true, which
 			// happens after a release.
 			SetNextGameState(TemplateState<GSBoardIDParadeCompensationShowWin>.Instance);
